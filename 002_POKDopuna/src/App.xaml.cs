@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace POKDopuna
+{
+    public partial class App : Application
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+using Zalnodor.Interest.Model.ViewModels.Rates.MyRates;
+using Zalnodor.Interest.Base.Objects;
+
+namespace Zalnodor.Interest.App.Views.CustomControls
+{
+    /// <summary>
+    /// Direction in which rate detail arrows point.
+    /// </summary>
+    public enum ArrowsDirection
+    {
+        LeftToRight,
+        RightToLeft
+    }
+}

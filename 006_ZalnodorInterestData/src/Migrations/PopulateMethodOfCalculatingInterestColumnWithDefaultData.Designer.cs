@@ -1,0 +1,28 @@
+namespace Zalnodor.Interest.Data.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class PopulateMethodOfCalculatingInterestColumnWithDefaultData : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(PopulateMethodOfCalculatingInterestColumnWithDefaultData));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201801311425276_PopulateMethodOfCalculatingInterestColumnWithDefaultData"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}
