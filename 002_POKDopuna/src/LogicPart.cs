@@ -32,9 +32,6 @@ namespace POKDopuna
             string sourceFolder = Environment.CurrentDirectory + "\\AppData\\";
             int files = Directory.GetFiles(sourceFolder).Count();
             int value = 0;
-            // Integer division, so 3 files give 33 each and 0 files give 0; guarded below to avoid
-            // dividing by zero.
-            int fileStep = files > 0 ? 100 / files : 0;
             int step = 0;
 
             if (files > 0)
@@ -44,9 +41,8 @@ namespace POKDopuna
                     try
                     {
                         step++;
-                        // Adds fileStep times the running count, so the value grows faster than
-                        // linearly: with 3 files it goes 33, 99, 198, above the bar's 100 maximum.
-                        value = value + (fileStep * step);
+                        // Share of files done so far: with 3 files 33, 66, 100; the last file always gives 100.
+                        value = step * 100 / files;
 
                         // An empty file is created first when the target is missing, so the
                         // attribute call below has a file to act on.

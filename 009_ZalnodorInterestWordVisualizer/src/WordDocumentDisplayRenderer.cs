@@ -271,7 +271,7 @@ namespace Zalnodor.Interest.WordVisualizer
                 return (null);
 
             var defaultStyle = styleDefinitionsDocument.Root.Elements(w + "style")
-                .Where(l_style => (string)l_style.Attribute(w + "type") == "paragraph" && (string)l_style.Attribute(w + "default") == "1").First();
+                .Where(l_style => (string)l_style.Attribute(w + "type") == "paragraph" && (bool?)l_style.Attribute(w + "default") == true).First();
 
             var defaultStyleId = (string)defaultStyle.Attribute(w + "styleId");
 
