@@ -1594,5 +1594,149 @@ namespace Zalnodor.Interest.Resources {
                 return ResourceManager.GetString("USEFUL_DOCUMENTS_ARE_SUCCESSFULLY_UPDATED", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string METHODS_OF_CALCULATION_SIMPLE_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("METHODS_OF_CALCULATION_SIMPLE_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string METHODS_OF_CALCULATION_CONFORMAL_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("METHODS_OF_CALCULATION_CONFORMAL_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string METHODS_OF_CALCULATION_COMBINED_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("METHODS_OF_CALCULATION_COMBINED_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string METHODS_OF_CALCULATIONS_ENGLAND_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("METHODS_OF_CALCULATIONS_ENGLAND_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string METHODS_OF_CALCULATIONS_FRENCH_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("METHODS_OF_CALCULATIONS_FRENCH_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string METHODS_OF_CALCULATIONS_GERMAN_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("METHODS_OF_CALCULATIONS_GERMAN_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string REPAYMENT_METHOD_INTEREST_AND_PRINCIPAL_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("REPAYMENT_METHOD_INTEREST_AND_PRINCIPAL_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string REPAYMENT_METHOD_PRINCIPAL_AND_INTEREST_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("REPAYMENT_METHOD_PRINCIPAL_AND_INTEREST_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string REPAYMENT_METHOD_ONLY_PRINCIPAL_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("REPAYMENT_METHOD_ONLY_PRINCIPAL_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string REPAYMENT_METHOD_COMBINED_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("REPAYMENT_METHOD_COMBINED_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string METHOD_OF_CALCULATING_INTEREST_WITHOUT_NEGATIVE_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("METHOD_OF_CALCULATING_INTEREST_WITHOUT_NEGATIVE_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string METHOD_OF_CALCULATING_INTEREST_WITH_NEGATIVE_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("METHOD_OF_CALCULATING_INTEREST_WITH_NEGATIVE_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string MY_RATE_TYPE_DAILY {
+            get {
+                return ResourceManager.GetString("MY_RATE_TYPE_DAILY", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string MY_RATE_TYPE_MONTHLY {
+            get {
+                return ResourceManager.GetString("MY_RATE_TYPE_MONTHLY", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string MY_RATE_TYPE_ANNUAL {
+            get {
+                return ResourceManager.GetString("MY_RATE_TYPE_ANNUAL", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string MY_RATE_TYPE_PREDEFINED {
+            get {
+                return ResourceManager.GetString("MY_RATE_TYPE_PREDEFINED", resourceCulture);
+            }
+        }
     }
 }

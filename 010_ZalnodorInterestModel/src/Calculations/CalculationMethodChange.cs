@@ -1,0 +1,6 @@
+namespace Zalnodor.Interest.Model.Calculations
+{
+    public class CalculationMethodChange
+    {
+    }
+}

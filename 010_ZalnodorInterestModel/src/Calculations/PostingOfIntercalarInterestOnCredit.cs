@@ -1,0 +1,7 @@
+namespace Zalnodor.Interest.Model.Calculations
+{
+    public enum PostingOfIntercalarInterestOnCredit
+    {
+        YesAdditional = 1
+    }
+}

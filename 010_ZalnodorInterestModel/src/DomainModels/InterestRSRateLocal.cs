@@ -1,0 +1,6 @@
+namespace Zalnodor.Interest.Model.DomainModels
+{
+    public class InterestRSRateLocal : Rate
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Zalnodor.Interest.Model.ViewModels
+{
+    public class ArchivingAndPromptnessViewModel : IViewModel
+    {
+    }
+}

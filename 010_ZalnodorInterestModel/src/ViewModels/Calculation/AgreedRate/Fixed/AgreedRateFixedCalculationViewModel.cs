@@ -1,0 +1,6 @@
+namespace Zalnodor.Interest.Model.ViewModels.Calculation.AgreedRate.Fixed
+{
+    public class AgreedRateFixedCalculationViewModel : CalculationViewModel
+    {
+    }
+}

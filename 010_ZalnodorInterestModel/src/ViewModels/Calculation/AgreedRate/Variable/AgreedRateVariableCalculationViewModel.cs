@@ -1,0 +1,6 @@
+namespace Zalnodor.Interest.Model.ViewModels.Calculation.AgreedRate.Variable
+{
+    public class AgreedRateVariableCalculationViewModel : CalculationViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Zalnodor.Interest.Model.ViewModels.Calculation.BankingAnnuities
+{
+    public class BankingAnnuitiesCalculationViewModel : CalculationViewModel
+    {
+    }
+}

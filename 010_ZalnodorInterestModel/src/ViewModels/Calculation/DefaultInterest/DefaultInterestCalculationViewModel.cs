@@ -1,0 +1,6 @@
+namespace Zalnodor.Interest.Model.ViewModels.Calculation.DefaultInterest
+{
+    public class DefaultInterestCalculationViewModel : CalculationViewModel
+    {
+    }
+}

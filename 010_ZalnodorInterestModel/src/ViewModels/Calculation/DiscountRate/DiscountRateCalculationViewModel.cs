@@ -1,0 +1,6 @@
+namespace Zalnodor.Interest.Model.ViewModels.Calculation.DiscountRate
+{
+    public class DiscountRateCalculationViewModel : CalculationViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Zalnodor.Interest.Model.ViewModels.Calculation.ForeignCurrency
+{
+    public class ForeignCurrencyCalculationViewModel : CalculationViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Zalnodor.Interest.Model.ViewModels.Calculation.PublicRevenues
+{
+    public class PublicRevenuesCalculationViewModel : CalculationViewModel
+    {
+    }
+}

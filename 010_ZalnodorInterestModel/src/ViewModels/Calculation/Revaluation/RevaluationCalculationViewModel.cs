@@ -1,0 +1,6 @@
+namespace Zalnodor.Interest.Model.ViewModels.Calculation.Revaluation
+{
+    public class RevaluationCalculationViewModel : CalculationViewModel
+    {
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+
+namespace Zalnodor.Interest.Model.ViewModels.Rates
+{
+    /// <summary>
+    /// One row of a rate table: the date it applies from and its value.
+    /// </summary>
+    public class RateViewModel
+    {
+        public int Id { get; set; }
+        public bool Delete { get; set; }
+        public DateTime? Date { get; set; }
+        public decimal Rate { get; set; }
+
+        public RateViewModel()
+        {
+        }
+
+        public RateViewModel(DateTime date)
+        {
+            Date = date;
+        }
+    }
+}

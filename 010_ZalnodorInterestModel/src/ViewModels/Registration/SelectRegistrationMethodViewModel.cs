@@ -1,0 +1,6 @@
+namespace Zalnodor.Interest.Model.ViewModels.Registration
+{
+    public class SelectRegistrationMethodViewModel : IViewModel
+    {
+    }
+}

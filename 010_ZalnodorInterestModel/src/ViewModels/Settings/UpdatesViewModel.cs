@@ -1,0 +1,7 @@
+namespace Zalnodor.Interest.Model.ViewModels.Settings
+{
+    public class UpdatesViewModel : IViewModel
+    {
+        public bool IsAutomaticUpdatesEnabled { get; set; }
+    }
+}
