@@ -26,7 +26,7 @@ namespace Zalnodor.Interest.Base
         public CultureInfo GetCultureInfoForDecimal()
         {
             // Serbian Latin uses '.' for grouping and ',' for decimals.
-            return CultureInfo.GetCultureInfo("sr-Latn-CS");
+            return CultureInfo.GetCultureInfo("sr-Latn-RS");
         }
 
         public string GetFormatForDecimal()
@@ -43,7 +43,7 @@ namespace Zalnodor.Interest.Base
 
         public CultureInfo GetCultureInfoForDateTime()
         {
-            return CultureInfo.GetCultureInfo("sr-Latn-CS");
+            return CultureInfo.GetCultureInfo("sr-Latn-RS");
         }
 
         public string GetDateTimeFormat()
