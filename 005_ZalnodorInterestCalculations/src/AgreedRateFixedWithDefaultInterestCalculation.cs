@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Zalnodor.Interest.Model.Calculations;
-using Zalnodor.Interest.Data.Services;
-using Zalnodor.Interest.Data.Repositories;
 using Zalnodor.Interest.Model.DomainModels;
 using Zalnodor.Interest.Model.Calculations.Configurations;
 

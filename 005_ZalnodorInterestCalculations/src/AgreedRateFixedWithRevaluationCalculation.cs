@@ -1,8 +1,5 @@
 namespace Zalnodor.Interest.Calculations
 {
-	using Zalnodor.Interest.Calculations.Common;
-	using Zalnodor.Interest.Calculations.Semantics;
-	using Zalnodor.Interest.Model;
 	using Zalnodor.Interest.Model.Calculations;
 	using Zalnodor.Interest.Model.Calculations.Configurations;
 	using Zalnodor.Interest.Model.DomainModels;

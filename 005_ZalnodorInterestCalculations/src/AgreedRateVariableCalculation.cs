@@ -4,9 +4,6 @@ namespace Zalnodor.Interest.Calculations
 	 * Ugovorena promenljiva
 	 */
 
-	using Zalnodor.Interest.Calculations.Common;
-	using Zalnodor.Interest.Calculations.Semantics;
-	using Zalnodor.Interest.Model;
 	using Zalnodor.Interest.Model.Calculations;
 	using Zalnodor.Interest.Model.Calculations.Configurations;
 	using Zalnodor.Interest.Model.DomainModels;

@@ -4,11 +4,9 @@ using System.Linq;
 using Zalnodor.Interest.Model.Calculations;
 using Zalnodor.Interest.Model.Calculations.Configurations;
 using Zalnodor.Interest.Model.DomainModels;
-using Zalnodor.Interest.Model.ViewModels;
 using Zalnodor.Interest.Data;
 
 using System.Data.Entity;
-using Zalnodor.Interest.Model.Localization;
 
 namespace Zalnodor.Interest.Calculations
 {
@@ -746,8 +744,9 @@ namespace Zalnodor.Interest.Calculations
 
         public void Calculate()
         {
-            // Intervals are appended to the existing list, so calling Calculate twice on one
-            // instance duplicates intervals and items.
+            // A second call on one instance starts the plan over.
+            Intervals.Clear();
+            Items.Clear();
             CalculateIntervals();
 
             BankingAnnuitiesCalculationItem calculationItem;

@@ -1,11 +1,9 @@
 using System;
 using Zalnodor.Interest.Model.DomainModels;
-using Zalnodor.Interest.Data.DataContext;
 using System.Data.Entity;
 using System.Linq;
 using Zalnodor.Interest.Model.Calculations;
 using System.Collections.Generic;
-using Zalnodor.Interest.Model.Annuities;
 
 
 namespace Zalnodor.Interest.Calculations
@@ -138,10 +136,11 @@ namespace Zalnodor.Interest.Calculations
                                 // published on that day.
                                 var minDate2 = _dbContextLocal.EuriborRates.Where(x => x.FromDate <=
                                    dateWithDaysBefore).Max(x => x.FromDate);
-                                var tempResult = _dbContextLocal.EuriborRates.SingleOrDefault(x => x.FromDate == minDate2);
+                                var tempResult = _dbContextLocal.EuriborRates.AsNoTracking().SingleOrDefault(x => x.FromDate == minDate2);
                                 // The returned entry carries the period start date instead of its
                                 // own publication date, so each entry marks when its rate takes
-                                // effect in the calculation.
+                                // effect in the calculation. It is read untracked, so periods that
+                                // share one fixing get entries of their own.
                                 tempResult.FromDate = tempDate;
                                 rates.Add(tempResult);
                                 tempDate1 = tempDate;
@@ -171,7 +170,7 @@ namespace Zalnodor.Interest.Calculations
                                 var dateWithDaysBefore = tempDate.AddDays(-ApplicationOfInterestBeforeStartPeriodOfConvergement.Value);
                                 var minDate2 = _dbContextLocal.LiborCHFRates.Where(x => x.FromDate <=
                                    dateWithDaysBefore).Max(x => x.FromDate);
-                                var tempResult = _dbContextLocal.LiborCHFRates.SingleOrDefault(x => x.FromDate == minDate2);
+                                var tempResult = _dbContextLocal.LiborCHFRates.AsNoTracking().SingleOrDefault(x => x.FromDate == minDate2);
                                 tempResult.FromDate = tempDate;
                                 rates.Add(tempResult);
                                 tempDate1 = tempDate;

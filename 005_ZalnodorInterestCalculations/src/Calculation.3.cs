@@ -1,10 +1,8 @@
-using Zalnodor.Interest.Model.DomainModels;
 using System;
 
 namespace Zalnodor.Interest.Calculations
 {
     using Model.Calculations;
-    using Model.Calculations.Configurations;
 
     using System;
 

@@ -51,7 +51,9 @@ namespace Zalnodor.Interest.Calculations
         public void Calculate()
         {
             // Intervals must exist before filtering and before the loop. Nothing is produced if
-            // CalculateIntervals adds none.
+            // CalculateIntervals adds none. Those of an earlier call are dropped first, while
+            // Items keep adding up over consecutive configurations.
+            Intervals.Clear();
             CalculateIntervals();
 
             // remove intervals where start date is greater than end date

@@ -17,7 +17,6 @@ namespace Zalnodor.Interest.Calculations
 
         protected override void CalculateIntervals()
         {
-            // Intervals is not cleared here, so calling this twice appends duplicates.
             var ratesList = this.GetRates();
             for (var i = 0; i < ratesList.Count; i++)
             {

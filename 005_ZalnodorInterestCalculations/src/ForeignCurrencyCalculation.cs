@@ -4,7 +4,6 @@ using System.Linq;
 using Zalnodor.Interest.Model.Calculations;
 using Zalnodor.Interest.Model.Calculations.Configurations;
 using Zalnodor.Interest.Model.DomainModels;
-using Zalnodor.Interest.Model.ViewModels;
 
 namespace Zalnodor.Interest.Calculations
 {

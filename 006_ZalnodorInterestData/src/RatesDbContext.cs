@@ -261,6 +261,10 @@ namespace Zalnodor.Interest.Data
                         .Property(x => x.Value)
                         .HasPrecision(22, 4);
 
+            // The common base of the Euribor and Libor CHF rows is no table of its own; each keeps
+            // its rows in its own table.
+            modelBuilder.Ignore<BankingAnnuitiesRate>();
+
             // Euribor and Libor CHF keep one column for each term, so each of the three rates gets
             // its own precision setting.
             modelBuilder.Entity<EuriborRateLocal>()

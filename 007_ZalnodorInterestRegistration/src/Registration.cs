@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Management;
 using System.Text;
 using System.Collections;
@@ -171,7 +170,8 @@ namespace Zalnodor.Interest.Registration
             }
             catch (Exception e)
             {
-                if (String.IsNullOrEmpty(drive)) drive = identifier("Win32_Processor", "ProcessorId");
+                // Where WMI can't be queried at all, the serial stays empty and so does the control key.
+                try { if (String.IsNullOrEmpty(drive)) drive = identifier("Win32_Processor", "ProcessorId"); } catch { }
                 return drive;               
             }
         }

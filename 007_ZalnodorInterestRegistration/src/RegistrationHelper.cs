@@ -3,12 +3,8 @@ using System.Linq;
 using Zalnodor.Interest.Base.Helpers;
 using Zalnodor.Interest.Model.DomainModels;
 using System.IO;
-using System.Security.Cryptography;
-using System.Security.Policy;
 using System.Data.SqlClient;
 using System.Data;
-using System.Data.Entity.Validation;
-using System.Data.Entity.Core.Common;
 
 namespace Zalnodor.Interest.Registration
 {

@@ -1,5 +1,3 @@
-using System;
-
 namespace Zalnodor.Interest.Synchronization
 {
     public class Regulation

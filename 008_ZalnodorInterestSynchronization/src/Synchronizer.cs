@@ -4,7 +4,6 @@ using Zalnodor.Interest.Data;
 using Zalnodor.Interest.Model.Calculations;
 using Zalnodor.Interest.Model.Calculations.Configurations;
 using Zalnodor.Interest.Model.DomainModels;
-using Zalnodor.Interest.Model.Documents;
 using Zalnodor.Interest.Registration;
 namespace Zalnodor.Interest.Synchronization {
   public class Synchronizer {
@@ -59,6 +58,7 @@ namespace Zalnodor.Interest.Synchronization {
 
       importAgreedRateFixedCalculationConfigurations(dbContextOld);
       importAgreedRateVariableCalculationConfigurations(dbContextOld);
+      importBankingAnnuitiesCalculationConfigurations(dbContextOld);
       importDefaultInterestCalculationConfigurations(dbContextOld);
       importDiscountRateCalculationConfigurations(dbContextOld);
       importForeignCurrencyCalculationConfigurations(dbContextOld);
@@ -1246,7 +1246,6 @@ namespace Zalnodor.Interest.Synchronization {
     /// </summary>
     private void syncHelpFile() {
       RatesDbContext dbContextLocal = new RatesDbContext();
-      dbContextLocal.Configuration.AutoDetectChangesEnabled = false;
       dbContextLocal.Configuration.ValidateOnSaveEnabled = false;
 
       foreach (AdditionalArticle article in _dbContextRemote.AdditionalArticles) {
@@ -1260,7 +1259,6 @@ namespace Zalnodor.Interest.Synchronization {
             } else {
               // An unchanged Version leaves the local row as it is, including its Deleted flag.
               if (!help.Version.SequenceEqual(article.Version)) {
-                help.Id = article.Id;
                 help.Name = article.Name;
                 help.Text = article.Text;
                 help.Version = article.Version;

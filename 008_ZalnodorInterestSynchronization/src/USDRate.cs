@@ -1,5 +1,4 @@
 using System;
-using System.Data.Entity;
 
 namespace Zalnodor.Interest.Synchronization
 {

@@ -2,7 +2,6 @@ using Zalnodor.Interest.App.ViewControllers.Shared;
 using Zalnodor.Interest.App.Views;
 using Zalnodor.Interest.Data;
 using Zalnodor.Interest.Model.Calculations;
-using Zalnodor.Interest.Model.Calculations.PublicRevenues.AgreedRate;
 using Zalnodor.Interest.Model.ViewModels;
 using Zalnodor.Interest.Model.ViewModels.Calculation;
 using Zalnodor.Interest.Model.ViewModels.Calculation.PublicRevenues;

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Collections.Generic;
 using Zalnodor.Interest.Data;
 using Zalnodor.Interest.Base.Extensions;
-using Zalnodor.Interest.Model.Base;
 using Zalnodor.Interest.Model.ViewModels;
 using Zalnodor.Interest.Model.Calculations;
 using Zalnodor.Interest.Model.DomainModels;

@@ -1,7 +1,6 @@
 using System.Linq;
 using Zalnodor.Interest.App.ViewControllers.Shared;
 using Zalnodor.Interest.App.Views;
-using Zalnodor.Interest.Model.Shared;
 using Zalnodor.Interest.Model.Calculations;
 using Zalnodor.Interest.Model.ViewModels;
 

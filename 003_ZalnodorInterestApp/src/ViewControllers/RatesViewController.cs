@@ -10,7 +10,6 @@ using Zalnodor.Interest.Model.ViewModels;
 using Zalnodor.Interest.Model.ViewModels.Rates;
 using Zalnodor.Interest.Registration;
 using Zalnodor.Interest.Resources;
-using Zalnodor.Interest.Resources.Converters;
 using Zalnodor.Interest.Synchronization;
 using System;
 using System.Collections.Generic;

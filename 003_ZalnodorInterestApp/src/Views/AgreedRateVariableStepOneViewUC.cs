@@ -1,7 +1,4 @@
 using Zalnodor.Interest.App.Views.Shared;
-using Zalnodor.Interest.Base.Attributes;
-using Zalnodor.Interest.Base.Enums;
-using Zalnodor.Interest.Localization.Resources.Views;
 using Zalnodor.Interest.Model.ViewModels;
 using System.Windows.Forms;
 

@@ -1,5 +1,4 @@
 using Zalnodor.Interest.App.Views.Shared;
-using Zalnodor.Interest.Model.Entities;
 using Zalnodor.Interest.Model.ViewModels;
 using System.Windows.Forms;
 

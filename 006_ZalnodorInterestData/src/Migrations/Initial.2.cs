@@ -13,6 +13,466 @@ namespace Zalnodor.Interest.Data.Migrations
         private readonly ResourceManager Resources = new ResourceManager(typeof(Initial));
         
         /// <summary>
+        /// Creates the schema that Down() drops, in the reverse order: each table with its primary
+        /// key, foreign keys and the indexes on them.
+        /// </summary>
+        public override void Up()
+        {
+            CreateTable(
+                "dbo.CalculationConfigurations",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        CalculationType = c.Int(nullable: false),
+                        From = c.DateTime(nullable: false),
+                        To = c.DateTime(nullable: false),
+                        Date = c.DateTime(),
+                        Designation = c.String(),
+                        AuthorizedPerson = c.String(),
+                        ReportNote = c.String(),
+                        Location = c.String(),
+                        Method = c.Int(nullable: false),
+                        Mode = c.Int(nullable: false),
+                        PaymentMethod = c.Int(nullable: false),
+                        RateType = c.Int(nullable: false),
+                        MyRateType = c.Int(nullable: false),
+                        MyRateId = c.Int(),
+                        FixedRate = c.Decimal(precision: 18, scale: 2),
+                        ApplicationOfPenaltyInterestRate = c.Int(nullable: false),
+                        ApplicationRateOfRetailPrice = c.Int(nullable: false),
+                        TransferOfEquityAtCombinedMethod = c.Int(nullable: false),
+                        MethodFoCalculationForNegativeRate = c.Int(nullable: false),
+                        Sums_TotalDebit = c.Decimal(nullable: false, precision: 22, scale: 4),
+                        Sums_TotalPayment = c.Decimal(nullable: false, precision: 22, scale: 4),
+                        Sums_TotalInterest = c.Decimal(nullable: false, precision: 22, scale: 4),
+                        Sums_RemaingInterest = c.Decimal(nullable: false, precision: 22, scale: 4),
+                        Sums_RemaingPrincipal = c.Decimal(nullable: false, precision: 22, scale: 4),
+                        Sums_TotalDebt = c.Decimal(nullable: false, precision: 22, scale: 4),
+                        PersonsRelationType = c.Int(),
+                        Discriminator = c.String(nullable: false, maxLength: 128),
+                    })
+                .PrimaryKey(t => t.Id);
+
+            CreateTable(
+                "dbo.CalculationChanges",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        Type = c.Int(nullable: false),
+                        Date = c.DateTime(nullable: false),
+                        Amount = c.Decimal(nullable: false, precision: 22, scale: 4),
+                        AccountDate = c.DateTime(),
+                        AccountNumber = c.String(),
+                        Configuration_Id = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.CalculationConfigurations", t => t.Configuration_Id, cascadeDelete: true)
+                .Index(t => t.Configuration_Id);
+
+            CreateTable(
+                "dbo.CalculationCreditors",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                        Name = c.String(),
+                        Adress = c.String(),
+                        Email = c.String(),
+                        Telephone = c.String(),
+                        Rest = c.String(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.CalculationConfigurations", t => t.Id)
+                .Index(t => t.Id);
+
+            CreateTable(
+                "dbo.CalculationDebitors",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                        Name = c.String(),
+                        Adress = c.String(),
+                        Email = c.String(),
+                        Telephone = c.String(),
+                        Rest = c.String(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.CalculationConfigurations", t => t.Id)
+                .Index(t => t.Id);
+
+            CreateTable(
+                "dbo.Rates",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        FromDate = c.DateTime(nullable: false),
+                        Value = c.Decimal(nullable: false, precision: 22, scale: 4),
+                        BankingAnnuitiesCalculationConfiguration_Id = c.Int(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.BankingAnnuitiesCalculationConfigurations", t => t.BankingAnnuitiesCalculationConfiguration_Id)
+                .Index(t => t.BankingAnnuitiesCalculationConfiguration_Id);
+
+            CreateTable(
+                "dbo.BankingAnnuitiesCalculationConfigurations",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        CreditAmount = c.Decimal(nullable: false, precision: 18, scale: 2),
+                        RepaymentCreditInMonths = c.Int(nullable: false),
+                        StartDateOfCreditRepayment = c.DateTime(nullable: false),
+                        ApplicationOfInterestBeforeStartPeriodOfConvergement = c.Int(nullable: false),
+                        Method = c.Int(nullable: false),
+                        RateMode = c.Int(nullable: false),
+                        AnnualInterestRateDepended = c.Decimal(precision: 18, scale: 2),
+                        SelectedCalculationRateTypeDepended = c.Int(nullable: false),
+                        SelectedMonthDepended = c.Int(nullable: false),
+                        SelectedPeriodOfConvergement = c.Int(nullable: false),
+                        UseGracePeriod = c.Boolean(nullable: false),
+                        StartDateOfGracePeriod = c.DateTime(),
+                        DurationOfGracePeriod = c.Int(),
+                    })
+                .PrimaryKey(t => t.Id);
+
+            CreateTable(
+                "dbo.Creditors",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        Name = c.String(),
+                        Adress = c.String(),
+                        Telephone = c.String(),
+                        Location = c.String(),
+                        Account = c.String(),
+                        AuthorizedPerson = c.String(),
+                    })
+                .PrimaryKey(t => t.Id);
+
+            CreateTable(
+                "dbo.Letters",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        ApplyCreditorInformation = c.Boolean(nullable: false),
+                        IntroductoryText = c.String(),
+                        ExplantationText = c.String(),
+                        WarningText = c.String(),
+                        CreditorId = c.Int(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Creditors", t => t.CreditorId)
+                .Index(t => t.CreditorId);
+
+            CreateTable(
+                "dbo.EuriborRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        FromDate = c.DateTime(nullable: false),
+                        OneMonthRate = c.Decimal(nullable: false, precision: 22, scale: 4),
+                        ThreeMonthsRate = c.Decimal(nullable: false, precision: 22, scale: 4),
+                        SixMonthsRate = c.Decimal(nullable: false, precision: 22, scale: 4),
+                    })
+                .PrimaryKey(t => t.Id);
+
+            CreateTable(
+                "dbo.Headings",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        HeaderText = c.String(),
+                        FooterText = c.String(),
+                        ApplyingHeadingConfigurationForCalculation = c.Boolean(nullable: false),
+                        ApplyingHeadingConfigurationForLetter = c.Boolean(nullable: false),
+                        ApplyingHeadingConfigurationForDebitorsList = c.Boolean(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id);
+
+            CreateTable(
+                "dbo.HelpLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                        Name = c.String(),
+                        Text = c.Binary(),
+                        Deleted = c.Boolean(nullable: false),
+                        Version = c.Binary(),
+                    })
+                .PrimaryKey(t => t.Id);
+
+            CreateTable(
+                "dbo.InterpretationLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                        Name = c.String(),
+                        Text = c.Binary(),
+                        Deleted = c.Boolean(nullable: false),
+                        Version = c.Binary(),
+                    })
+                .PrimaryKey(t => t.Id);
+
+            CreateTable(
+                "dbo.JurisprudenceLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                        Name = c.String(),
+                        CourtType = c.String(),
+                        ReleaseDate = c.DateTime(),
+                        Text = c.Binary(),
+                        Deleted = c.Boolean(nullable: false),
+                        Version = c.Binary(),
+                        Type_Id = c.Int(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.JurisprudenceTypeLocals", t => t.Type_Id)
+                .Index(t => t.Type_Id);
+
+            CreateTable(
+                "dbo.JurisprudenceTypeLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                        Name = c.String(),
+                        Deleted = c.Boolean(nullable: false),
+                        Version = c.Binary(),
+                    })
+                .PrimaryKey(t => t.Id);
+
+            CreateTable(
+                "dbo.LiborCHFRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        FromDate = c.DateTime(nullable: false),
+                        OneMonthRate = c.Decimal(nullable: false, precision: 22, scale: 4),
+                        ThreeMonthsRate = c.Decimal(nullable: false, precision: 22, scale: 4),
+                        SixMonthsRate = c.Decimal(nullable: false, precision: 22, scale: 4),
+                    })
+                .PrimaryKey(t => t.Id);
+
+            CreateTable(
+                "dbo.MyRates",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        Name = c.String(),
+                        Type = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id);
+
+            CreateTable(
+                "dbo.MyRateValues",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        Date = c.DateTime(nullable: false),
+                        Value = c.Decimal(nullable: false, precision: 22, scale: 4),
+                        Rate_Id = c.Int(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.MyRates", t => t.Rate_Id)
+                .Index(t => t.Rate_Id);
+
+            CreateTable(
+                "dbo.PromptnessInformations",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        RatesDatabaseUpdatedAt = c.DateTime(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id);
+
+            CreateTable(
+                "dbo.Registrations",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        ControlKey = c.String(),
+                        RegistrationKey = c.String(),
+                        CustomerName = c.String(),
+                    })
+                .PrimaryKey(t => t.Id);
+
+            CreateTable(
+                "dbo.RegulationLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                        Name = c.String(),
+                        OfficialGazette = c.String(),
+                        Text = c.Binary(),
+                        Deleted = c.Boolean(nullable: false),
+                        Version = c.Binary(),
+                        ValidType_Id = c.Int(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.RegulationValidTypeLocals", t => t.ValidType_Id)
+                .Index(t => t.ValidType_Id);
+
+            CreateTable(
+                "dbo.RegulationValidTypeLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                        Name = c.String(),
+                        Deleted = c.Boolean(nullable: false),
+                        Version = c.Binary(),
+                    })
+                .PrimaryKey(t => t.Id);
+
+            CreateTable(
+                "dbo.Settings",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        Key = c.String(),
+                        Value = c.Boolean(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id);
+
+            CreateTable(
+                "dbo.ArticleFourInterestRSRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Rates", t => t.Id)
+                .Index(t => t.Id);
+
+            CreateTable(
+                "dbo.CHFInterestRSRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Rates", t => t.Id)
+                .Index(t => t.Id);
+
+            CreateTable(
+                "dbo.CHFRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Rates", t => t.Id)
+                .Index(t => t.Id);
+
+            CreateTable(
+                "dbo.ConsumerPriceIndexBGRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Rates", t => t.Id)
+                .Index(t => t.Id);
+
+            CreateTable(
+                "dbo.ConsumerPriceIndexRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Rates", t => t.Id)
+                .Index(t => t.Id);
+
+            CreateTable(
+                "dbo.DEMRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Rates", t => t.Id)
+                .Index(t => t.Id);
+
+            CreateTable(
+                "dbo.ECBRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Rates", t => t.Id)
+                .Index(t => t.Id);
+
+            CreateTable(
+                "dbo.EskontRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Rates", t => t.Id)
+                .Index(t => t.Id);
+
+            CreateTable(
+                "dbo.EuroInterestRSRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Rates", t => t.Id)
+                .Index(t => t.Id);
+
+            CreateTable(
+                "dbo.InterestRSRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Rates", t => t.Id)
+                .Index(t => t.Id);
+
+            CreateTable(
+                "dbo.JPRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Rates", t => t.Id)
+                .Index(t => t.Id);
+
+            CreateTable(
+                "dbo.ReferenceNBSRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Rates", t => t.Id)
+                .Index(t => t.Id);
+
+            CreateTable(
+                "dbo.USDInterestRSRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Rates", t => t.Id)
+                .Index(t => t.Id);
+
+            CreateTable(
+                "dbo.USDRateLocals",
+                c => new
+                    {
+                        Id = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.Rates", t => t.Id)
+                .Index(t => t.Id);
+        }
+        
+        /// <summary>
         /// Reverses the schema in a fixed order: foreign keys first, then their indexes, then the
         /// tables. This way no drop is blocked by a constraint that still references the table.
         /// </summary>

@@ -37,6 +37,13 @@ namespace Zalnodor.Interest.Model.Calculations
 
         public bool IsCalculationChange => Debit.HasValue || Payment.HasValue;
 
+        /// <summary>
+        /// The days the dinar was redenominated. An interval that can have a denomination is also cut
+        /// before each of them, so that the calculation divides the balances there.
+        /// </summary>
+        private static readonly DateTime[] DenominationDates = { new DateTime(1965, 8, 1), new DateTime(1990, 1, 1),
+            new DateTime(1992, 7, 1), new DateTime(1993, 10, 1), new DateTime(1994, 1, 1), new DateTime(1994, 1, 24) };
+
         public List<CalculationInterval> SplitByChanges(List<CalculationChange> changes)
         {
             return Split(changes, x => DateTime.MaxValue);
@@ -90,6 +97,8 @@ namespace Zalnodor.Interest.Model.Calculations
             while (from <= to)
             {
                 var pieceTo = nextBoundary(from).AddDays(-1) < to ? nextBoundary(from).AddDays(-1) : to;
+                if (CanHaveDenomnation && DenominationDates.Any(x => x > from && x <= pieceTo))
+                    pieceTo = DenominationDates.First(x => x > from && x <= pieceTo).AddDays(-1);
                 intervals.Add(Copy(from, pieceTo));
                 from = pieceTo.AddDays(1);
             }

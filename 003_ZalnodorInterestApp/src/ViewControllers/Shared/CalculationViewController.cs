@@ -1,10 +1,7 @@
 using Microsoft.Reporting.WinForms;
-using Zalnodor.Interest.App.Parsers;
 using Zalnodor.Interest.App.Views;
 using Zalnodor.Interest.App.Views.Shared;
-using Zalnodor.Interest.Core;
 using Zalnodor.Interest.Model.Calculations;
-using Zalnodor.Interest.Model.Calculations.Shared;
 using Zalnodor.Interest.Model.ViewModels;
 using Zalnodor.Interest.Model.ViewModels.Calculation;
 using Zalnodor.Interest.Resources;

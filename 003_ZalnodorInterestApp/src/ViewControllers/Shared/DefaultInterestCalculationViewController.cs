@@ -394,6 +394,16 @@ namespace Zalnodor.Interest.App.ViewControllers.Shared
             }
         }
 
+        /// <summary>
+        /// The configuration that Calculate builds from the steps, with the items it lists.
+        /// </summary>
+        protected override DefaultInterestCalculationConfiguration PrepareCalculation()
+        {
+            BaseStepThreeViewController.Model.CalculationItems.Clear();
+            Calculate();
+            return CalculationConfiguration;
+        }
+
         private void BaseStepThreeViewController_OnSaveClick(object sender, EventArgs e)
         {
             // The items are cleared and recalculated before saving, so the stored Sums and Changes

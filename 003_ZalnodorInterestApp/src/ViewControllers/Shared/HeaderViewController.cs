@@ -4,7 +4,6 @@ using Zalnodor.Interest.Base;
 using Zalnodor.Interest.Data;
 using Zalnodor.Interest.Model.ViewModels;
 using Zalnodor.Interest.Registration;
-using Zalnodor.Interest.Registration.Validators;
 using Zalnodor.Interest.Resources;
 using Zalnodor.Interest.Synchronization;
 using System;

@@ -14,11 +14,9 @@ using Zalnodor.Interest.App.Views.Shared;
 using Zalnodor.Interest.App.Views.UsefulDocuments;
 using Zalnodor.Interest.Model.Calculations;
 using Zalnodor.Interest.Model.Calculations.Configurations;
-using Zalnodor.Interest.Model.Common.Resource;
 using Zalnodor.Interest.Model.ViewModels;
 using Zalnodor.Interest.Model.ViewModels.Calculation.BaseStepOne;
-using Zalnodor.Interest.Model.ViewModels.Calculation.CourtFees;
-using DefaultInterestCalculationViewController = Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate.DefaultInterestCalculationViewController;
+using DefaultInterestCalculationViewController = Zalnodor.Interest.App.ViewControllers.Shared.DefaultInterestCalculationViewController;
 using ICalculationView = Zalnodor.Interest.App.Views.ICalculationView;
 
 namespace Zalnodor.Interest.App.ViewControllers.Shared {

@@ -1,5 +1,4 @@
 using Zalnodor.Interest.App.Views;
-using Zalnodor.Interest.Base.Logging;
 using Zalnodor.Interest.Model.ViewModels;
 
 namespace Zalnodor.Interest.App.ViewControllers.Shared

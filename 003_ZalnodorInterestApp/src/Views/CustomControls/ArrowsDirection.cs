@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Zalnodor.Interest.Model.ViewModels.Rates.MyRates;
-using Zalnodor.Interest.Base.Objects;
 
 namespace Zalnodor.Interest.App.Views.CustomControls
 {

@@ -4,12 +4,10 @@ using System.Linq;
 using System.Windows.Forms;
 using Zalnodor.Interest.Base;
 using Zalnodor.Interest.Base.Extensions;
-using Zalnodor.Interest.Localization;
 using Zalnodor.Interest.Model.Calculations;
 using Zalnodor.Interest.Model.ViewModels;
 using Zalnodor.Interest.Model.ViewModels.Rates;
 using Zalnodor.Interest.App.Views.Shared;
-using Zalnodor.Interest.App.Properties;
 
 using Zalnodor.Interest.App.Views.CustomControls;
 using Zalnodor.Interest.Resources;

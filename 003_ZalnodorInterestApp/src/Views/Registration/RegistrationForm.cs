@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Zalnodor.Interest.Model.ViewModels.Registration;
-using Zalnodor.Interest.Calculations.Exceptions;
 using Zalnodor.Interest.App.ViewControllers.Registration;
 using Zalnodor.Interest.App.Views.Shared;
 
@@ -32,7 +31,7 @@ namespace Zalnodor.Interest.App.Views.Registration
             // The controllers must exist before the first SwitchView, because the initial view
             // comes from the method-selection controller.
             InitializeViewControllers();
-            this.SwitchView(SelectRegistrationMethodViewController.View);
+            this.SwitchView((UserControl)SelectRegistrationMethodViewController.View);
         }
 
         private void InitializeViewControllers()
@@ -65,24 +64,24 @@ namespace Zalnodor.Interest.App.Views.Registration
 
         private void View_OnPhoneRegistrationSelected(object sender, ViewEventArgs e)
         {
-            this.SwitchView(PhoneRegistrationViewController.View);
+            this.SwitchView((UserControl)PhoneRegistrationViewController.View);
         }
 
         private void View_OnInternetRegistrationSelected(object sender, ViewEventArgs e)
         {
-            this.SwitchView(InternetRegistrationViewController.View);
+            this.SwitchView((UserControl)InternetRegistrationViewController.View);
         }
 
         private void RegistrationView_OnCancelSelected(object sender, ViewEventArgs e)
         {
             // Cancel on the phone screen goes back to the method choice instead of closing the
             // dialog.
-            this.SwitchView(SelectRegistrationMethodViewController.View);
+            this.SwitchView((UserControl)SelectRegistrationMethodViewController.View);
         }
 
         private void InternetRegistrationView_OnCancelSelected(object sender, ViewEventArgs e)
         {
-            this.SwitchView(SelectRegistrationMethodViewController.View);
+            this.SwitchView((UserControl)SelectRegistrationMethodViewController.View);
         }
 
         private void InternetRegistrationView_OnAcceptSelected(object sender, ViewEventArgs e)

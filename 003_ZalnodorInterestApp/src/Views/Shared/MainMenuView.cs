@@ -9,7 +9,6 @@ using Zalnodor.Interest.Resources;
 using Zalnodor.Interest.Model.ViewModels;
 using Zalnodor.Interest.Model.ViewModels.Shared;
 using Zalnodor.Interest.App.Views.CustomControls;
-using Zalnodor.Interest.Localization;
 using Zalnodor.Interest.Model.DomainModels;
 using Zalnodor.Interest.Base;
 using Zalnodor.Interest.Registration;
@@ -236,9 +235,9 @@ namespace Zalnodor.Interest.App.Views.Shared
 
             // Registration is read on every click, including clicks on items other than the
             // calculator.
-            Model.DomainModels.Registration registration = Registration.RegistrationHelper.Instance.GetRegistration();
+            Model.DomainModels.Registration registration = Interest.Registration.RegistrationHelper.Instance.GetRegistration();
 
-            if (((Button)sender).Text == Strings.COURT_FEES_CALCULATOR && Registration.RegistrationHelper.Instance.IsUserHaveDownloadRights(registration.ControlKey, registration.RegistrationKey) == false)
+            if (((Button)sender).Text == Strings.COURT_FEES_CALCULATOR && Interest.Registration.RegistrationHelper.Instance.IsUserHaveDownloadRights(registration.ControlKey, registration.RegistrationKey) == false)
             {
                 new InformationMessageForm(Strings.COURT_FEES_CALCULATOR_NOT_ALLOWED, Strings.DEFAULT_INFO_CAPTION).ShowDialog();
                 return;

@@ -257,7 +257,8 @@ namespace Zalnodor.Interest.App.Views.Shared
 
         /// <summary>
         /// Rounds both the display and the stored cell value to 4 places with banker's rounding:
-        /// 0.12345 becomes 0.1234. The cell value must be a non-null decimal.
+        /// 0.12345 becomes 0.1234. The cell value must be a non-null decimal. Only a changed value
+        /// is written back, since each write repaints the cell and formats it again.
         /// </summary>
         void RateDataGridView_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
@@ -265,7 +266,7 @@ namespace Zalnodor.Interest.App.Views.Shared
             if (headerText.Equals("Rate") || headerText.Equals("OneMonthRate") || headerText.Equals("ThreeMonthsRate") || headerText.Equals("SixMonthsRate"))
             {
                 e.Value = Math.Round((decimal)e.Value, 4);
-                this[e.ColumnIndex, e.RowIndex].Value = e.Value;
+                if (!e.Value.Equals(this[e.ColumnIndex, e.RowIndex].Value)) this[e.ColumnIndex, e.RowIndex].Value = e.Value;
             }
         }
 

@@ -294,7 +294,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
 
         private void PrepareAndSetStepOne()
         {
-            View.SetStep(AgreedRateFixedStepOneViewController.View);
+            View.SetStep((System.Windows.Forms.UserControl)AgreedRateFixedStepOneViewController.View);
         }
 
         private void PrepareAndSetStepTwo()
@@ -376,7 +376,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             DefaultInterestStepTwoViewController.SetVisibilityRepaymentMethod();
             DefaultInterestStepTwoViewController.View.RefreshUI();
 
-            View.SetStep(DefaultInterestStepTwoViewController.View);
+            View.SetStep((System.Windows.Forms.UserControl)DefaultInterestStepTwoViewController.View);
         }
 
         private void PrepareAndSetPublicRevenuesStepTwoView(String title)
@@ -403,7 +403,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
 
             PublicRevenuesStepTwoViewController.SetRecommendedActionsInterestStepTwoDependiongOnConditions();
             PublicRevenuesStepTwoViewController.SetVisibilityRepaymentMethod();
-            View.SetStep(PublicRevenuesStepTwoViewController.View);
+            View.SetStep((System.Windows.Forms.UserControl)PublicRevenuesStepTwoViewController.View);
 
             PublicRevenuesStepTwoViewController.View.RefreshUI();
         }
@@ -434,7 +434,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             RevaluationStepTwoViewController.SetRepaymentMethodVisibility();
             RevaluationStepTwoViewController.View.RefreshUI();
 
-            View.SetStep(RevaluationStepTwoViewController.View);
+            View.SetStep((System.Windows.Forms.UserControl)RevaluationStepTwoViewController.View);
         }
 
         private void PrepareAndSetAgreedRateStepTwoView(String title)
@@ -472,7 +472,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             AgreedRateStepTwoViewController.SetRecommendedActionsInterestStepTwoDependiongOnConditions();
             AgreedRateStepTwoViewController.SetVisibilityRepaymentMethod();
 
-            View.SetStep(AgreedRateStepTwoViewController.View);
+            View.SetStep((System.Windows.Forms.UserControl)AgreedRateStepTwoViewController.View);
 
             AgreedRateStepTwoViewController.View.RefreshUI();
         }
@@ -581,7 +581,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
 
             // The step is set after Calculate so the items are in place. The title and RefreshUI
             // follow on the step three page that is now shown.
-            View.SetStep(BaseStepThreeViewController.View);
+            View.SetStep((System.Windows.Forms.UserControl)BaseStepThreeViewController.View);
 
             BaseStepThreeViewController.Model.Title = title;
 
@@ -863,6 +863,16 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
 
                 View.ShowErrorMessage(Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
+        }
+
+        /// <summary>
+        /// The configuration that Calculate builds from the steps, with the items it lists.
+        /// </summary>
+        protected override AgreedRateFixedCalculationConfiguration PrepareCalculation()
+        {
+            BaseStepThreeViewController.Model.CalculationItems.Clear();
+            Calculate();
+            return CalculationConfiguration;
         }
 
         /// <summary>

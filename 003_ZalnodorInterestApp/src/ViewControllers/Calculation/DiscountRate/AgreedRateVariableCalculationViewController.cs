@@ -1,16 +1,13 @@
 using Zalnodor.Interest.App.Interfaces.Views.Calculation.PublicRevenues;
-using Zalnodor.Interest.App.Properties;
 using Zalnodor.Interest.App.ViewControllers.Shared;
 using Zalnodor.Interest.Calculations;
 using Zalnodor.Interest.Data;
-using Zalnodor.Interest.Localization.Resources;
 using Zalnodor.Interest.Model.Calculations;
 using Zalnodor.Interest.Model.Calculations.Configurations;
 using Zalnodor.Interest.Model.ViewModels;
 using Zalnodor.Interest.Model.ViewModels.Calculation;
 using Zalnodor.Interest.Model.ViewModels.Calculation.AgreedRate.Variable;
 using Zalnodor.Interest.Model.ViewModels.Calculation.BaseStepOne;
-using Zalnodor.Interest.Model.ViewModels.Calculation.DiscountRate.Fixed;
 using Zalnodor.Interest.App.ViewControllers.Calculation.PublicRevenues;
 using System;
 using System.Data.Entity;
@@ -328,6 +325,16 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                 Debug.WriteLine(e.Message);
                 View.ShowErrorMessage(Resources.Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Resources.Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
+        }
+
+        /// <summary>
+        /// The configuration that Calculate builds from the steps, with the items it lists.
+        /// </summary>
+        protected override AgreedRateVariableCalculationConfiguration PrepareCalculation()
+        {
+            StepThreeViewController.Model.CalculationItems.Clear();
+            Calculate();
+            return CalculationConfiguration;
         }
 
         /// <summary>

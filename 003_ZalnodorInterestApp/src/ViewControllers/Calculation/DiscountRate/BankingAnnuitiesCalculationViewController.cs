@@ -161,7 +161,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
 
         private void PrepareAndSetStepOne()
         {
-            View.SetStep(this.BankingAnnuitiesStepOneViewController.View);
+            View.SetStep((System.Windows.Forms.UserControl)this.BankingAnnuitiesStepOneViewController.View);
         }
 
         private void PrepareAndSetStepTwo()
@@ -209,7 +209,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             // coming back would duplicate rows.
             BankingAnnuitiesStepTwoViewController.Model.CalculationItems.Clear();
             Calculate();
-            View.SetStep(BankingAnnuitiesStepTwoViewController.View);
+            View.SetStep((System.Windows.Forms.UserControl)BankingAnnuitiesStepTwoViewController.View);
             // RefreshUI is called after the step is set so the newly filled items and note appear
             // in the displayed view.
             BankingAnnuitiesStepTwoViewController.View.RefreshUI();
@@ -259,9 +259,9 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                 CalculationConfiguration.IsReductedFixedPartForNegativeRates = BankingAnnuitiesStepOneViewController.Model.IsReductedFixedPartForNegativeRates;
                 CalculationConfiguration.SelectedPeriodOfConvergement = BankingAnnuitiesStepOneViewController.Model.SelectedPeriodOfConvergement;
                 CalculationConfiguration.ConvergementStartDate = BankingAnnuitiesStepOneViewController.Model.ConvergementStartDate;
-                // Casting these nullable flags throws when unset, which ends in the generic
-                // calculation error rather than a default of false.
-                CalculationConfiguration.ApplicationOfInterestBeforeStartPeriodOfConvergement = (bool)BankingAnnuitiesStepOneViewController.Model.ApplicationOfInterestBeforeStartPeriodOfConvergement;
+                // Casting these nullable values throws when unset, which ends in the generic
+                // calculation error rather than a default.
+                CalculationConfiguration.ApplicationOfInterestBeforeStartPeriodOfConvergement = (int)BankingAnnuitiesStepOneViewController.Model.ApplicationOfInterestBeforeStartPeriodOfConvergement;
                 CalculationConfiguration.UseGracePeriod = (bool)BankingAnnuitiesStepOneViewController.Model.UseGracePeriod;
                 CalculationConfiguration.StartDateOfGracePeriod = BankingAnnuitiesStepOneViewController.Model.StartDateOfGracePeriod;
                 CalculationConfiguration.DurationOfGracePeriod = BankingAnnuitiesStepOneViewController.Model.DurationOfGracePeriod;
@@ -284,6 +284,16 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                 Debug.WriteLine(ex.Message);
                 View.ShowErrorMessage(Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
+        }
+
+        /// <summary>
+        /// The configuration that Calculate builds from the steps, with the items it lists.
+        /// </summary>
+        protected override BankingAnnuitiesCalculationConfiguration PrepareCalculation()
+        {
+            BankingAnnuitiesStepTwoViewController.Model.CalculationItems.Clear();
+            Calculate();
+            return CalculationConfiguration;
         }
 
         #endregion

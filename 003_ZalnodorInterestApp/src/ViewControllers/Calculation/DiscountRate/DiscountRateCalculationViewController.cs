@@ -236,7 +236,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
 
         private void PrepareAndSetStepOne()
         {
-            this.View.SetStep(StepOneViewController.View);
+            this.View.SetStep((System.Windows.Forms.UserControl)StepOneViewController.View);
         }
 
         private void PrepareAndSetStepTwo()
@@ -255,7 +255,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             StepTwoViewController.SetRecommendedActionsInterestStepTwoDependiongOnConditions();
             StepTwoViewController.SetRepaymentMethodVisibility();
 
-            this.View.SetStep(StepTwoViewController.View);
+            this.View.SetStep((System.Windows.Forms.UserControl)StepTwoViewController.View);
             StepTwoViewController.View.RefreshUI();
         }
 
@@ -290,7 +290,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
 
             StepThreeViewController.Model.Title = Strings.DISCOUNT_RATE;
 
-            this.View.SetStep(StepThreeViewController.View);
+            this.View.SetStep((System.Windows.Forms.UserControl)StepThreeViewController.View);
             StepThreeViewController.View.RefreshUI();
         }
 
@@ -383,6 +383,16 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         }
 
         /// <summary>
+        /// The configuration that Calculate builds from the steps, with the items it lists.
+        /// </summary>
+        protected override DiscountRateCalculationConfiguration PrepareCalculation()
+        {
+            StepThreeViewController.Model.CalculationItems.Clear();
+            Calculate();
+            return CalculationConfiguration;
+        }
+
+        /// <summary>
         /// Recalculates first so the stored configuration matches what step three currently shows.
         /// The report fields are then copied on top of the fresh configuration.
         /// </summary>
@@ -413,13 +423,13 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
 
                     switch (_result)
                     {
-                        case StoringMode.Overwrite:
+                        case StoringMode.SaveAsNew:
                             this._dbContextLocal.DiscountRateCalculationConfigurations.Add(this.CalculationConfiguration);
                             this._dbContextLocal.SaveChanges();
 
                             this.StepThreeViewController.CalculationIsStoredSuccessufully();
                             break;
-                        case StoringMode.SaveAsNew:
+                        case StoringMode.Overwrite:
                             // The Id is read before SaveChanges so the earlier record can still be
                             // looked up afterwards.
                             Int32 _previousConfigurationId = this.CalculationConfiguration.Id;

@@ -210,7 +210,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
 
         private void PrepareAndSetStepOne()
         {
-            View.SetStep(ForeignCurrencyStepOneViewController.View);
+            View.SetStep((UserControl)ForeignCurrencyStepOneViewController.View);
         }
 
         private void PrepareAndSetStepTwo()
@@ -228,7 +228,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             BaseStepTwoViewController.SetRecommendedActionsForeignCurencyStepTwoDependiongOnConditions();
             BaseStepTwoViewController.SetRepaymentMethodVisibility();
 
-            View.SetStep(BaseStepTwoViewController.View);
+            View.SetStep((UserControl)BaseStepTwoViewController.View);
             BaseStepTwoViewController.View.RefreshUI();
         }
 
@@ -262,7 +262,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             BaseStepThreeViewController.Model.Title = Resources.Strings.FOREIGN_CURRENCY_TITLE + (ForeignCurrencyStepOneViewController.Model.SelectedPredefinedRate.RateAbbreviation != null ? " - " + ForeignCurrencyStepOneViewController.Model.SelectedPredefinedRate.RateAbbreviation : "");
             BaseStepThreeViewController.Model.ForeignCurrencyRateAbbreviation = ForeignCurrencyStepOneViewController.Model.SelectedPredefinedRate.RateAbbreviation != null ? " - " + ForeignCurrencyStepOneViewController.Model.SelectedPredefinedRate.RateAbbreviation : "";
 
-            View.SetStep(BaseStepThreeViewController.View);
+            View.SetStep((UserControl)BaseStepThreeViewController.View);
             BaseStepThreeViewController.View.RefreshUI();
         }
 
@@ -349,6 +349,16 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                 Debug.WriteLine(e.Message);
                 View.ShowErrorMessage(Resources.Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Resources.Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
+        }
+
+        /// <summary>
+        /// The configuration that Calculate builds from the steps, with the items it lists.
+        /// </summary>
+        protected override ForeignCurrencyCalculationConfiguration PrepareCalculation()
+        {
+            BaseStepThreeViewController.Model.CalculationItems.Clear();
+            Calculate();
+            return CalculationConfiguration;
         }
 
         private void BaseStepThreeViewController_OnSaveClick(object sender, EventArgs e)

@@ -413,6 +413,16 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             }
         }
 
+        /// <summary>
+        /// The configuration that Calculate builds from the steps, with the items it lists.
+        /// </summary>
+        protected override PublicRevenuesCalculationConfiguration PrepareCalculation()
+        {
+            BaseStepThreeViewController.Model.CalculationItems.Clear();
+            Calculate();
+            return CalculationConfiguration;
+        }
+
         private void BaseStepThreeViewController_OnSaveClick(object sender, EventArgs e)
         {
             this.BaseStepThreeViewController.Model.CalculationItems.Clear();

@@ -348,6 +348,16 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.Revaluation
                 View.ShowErrorMessage(Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
         }
+
+        /// <summary>
+        /// The configuration that Calculate builds from the steps, with the items it lists.
+        /// </summary>
+        protected override RevaluationCalculationConfiguration PrepareCalculation()
+        {
+            BaseStepThreeViewController.Model.CalculationItems.Clear();
+            Calculate();
+            return CalculationConfiguration;
+        }
         #endregion
 
         #region Saving Request

@@ -1,7 +1,4 @@
 using Zalnodor.Interest.App.Views.Shared;
-using Zalnodor.Interest.Model.Dto;
-using Zalnodor.Interest.Model.Dto.Shared;
-using Zalnodor.Interest.Model.Entity.System;
 using Zalnodor.Interest.Model.ViewModels;
 using System.Windows.Forms;
 

@@ -238,9 +238,9 @@ namespace Zalnodor.Interest.App.Views.Calculation.BaseStepOne
             {
                 // Math.Round uses banker's rounding: 12.345 becomes 12.34 and 12.355 becomes
                 // 12.36. The rounded value is written back so the stored amount matches what is
-                // shown.
+                // shown; only a changed one, since each write repaints the cell and formats it again.
                 e.Value = Math.Round(((decimal)e.Value), 2);
-                this[e.ColumnIndex, e.RowIndex].Value = e.Value;
+                if (!e.Value.Equals(this[e.ColumnIndex, e.RowIndex].Value)) this[e.ColumnIndex, e.RowIndex].Value = e.Value;
             }
         }
 

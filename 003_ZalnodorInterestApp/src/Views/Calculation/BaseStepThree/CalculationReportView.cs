@@ -5,7 +5,6 @@ namespace Zalnodor.Interest.App.Views.Calculation.BaseStepThree
     using System.Windows.Forms;
     using Microsoft.Reporting.WinForms;
     using Zalnodor.Interest.App.Interfaces.Views.Calculation.BaseStepThree;
-    using Zalnodor.Interest.Localization;
 
     /// <summary>
     /// The end result view before printing.

@@ -1,6 +1,5 @@
 namespace Zalnodor.Interest.App.Views.Calculation.DefaultInterest
 {
-    using Zalnodor.Interest.App.Interfaces.Views.Calculation.DefaultInterest;
     using Zalnodor.Interest.App.Views.Shared;
     using Zalnodor.Interest.Model.ViewModels;
 

@@ -4,7 +4,6 @@ namespace Zalnodor.Interest.App.Views.Calculation.PublicRevenues
     using Zalnodor.Interest.App.Interfaces.Views.Calculation.PublicRevenues;
     using Zalnodor.Interest.App.Views.CustomControls;
     using Zalnodor.Interest.Base.Extensions;
-    using Zalnodor.Interest.Localization.Keys;
     using Zalnodor.Interest.Model.Calculations;
     using Zalnodor.Interest.Resources;
     using System;
