@@ -14,11 +14,11 @@ namespace Zalnodor.Interest.App.Helpers
 
         /// <summary>
         /// Captured once when the singleton is built, so a later change of the current directory
-        /// does not move the image folder; it can differ from Application.StartupPath used for the
+        /// does not move the image folder; it can differ from the base folder used for the
         /// database.
         /// </summary>
-        private string _helpFilesPath = System.Environment.CurrentDirectory.TrimEnd('\\') + "\\";
-        private string _headingImagesPath = @"HeadingImages\";
+        private string _helpFilesPath = System.Environment.CurrentDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+        private string _headingImagesPath = "HeadingImages" + Path.DirectorySeparatorChar;
         private string _headerImageName = "header.png";
         private string _footerImageName = "footer.png";
 
@@ -108,6 +108,11 @@ namespace Zalnodor.Interest.App.Helpers
             return path;
         }
 
+        /// <summary>
+        /// The database lies where the connection string's |DataDirectory| points: the base folder
+        /// of the application domain, which is the program's folder (Application.StartupPath is the
+        /// host's folder when another program, such as a test runner, hosts this one).
+        /// </summary>
         public bool ExportDatabase(string path)
         {
             if (string.IsNullOrEmpty(path))
@@ -117,11 +122,11 @@ namespace Zalnodor.Interest.App.Helpers
             if (!Directory.Exists(path))
                 return false;
 
-            string databasePath = (string.Format("{0}\\{1}", System.Windows.Forms.Application.StartupPath, "RatesDb.sdf"));
+            string databasePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RatesDb.sdf");
             if (!File.Exists(databasePath))
                 return false;
 
-            string databaseNewPath = (string.Format("{0}\\{1}", path, "RatesDb.sdf"));
+            string databaseNewPath = Path.Combine(path, "RatesDb.sdf");
             File.Copy(databasePath, databaseNewPath, true);
             return true;
         }
@@ -135,7 +140,7 @@ namespace Zalnodor.Interest.App.Helpers
             if (!File.Exists(path))
                 return false;
 
-            string databasePath = (string.Format("{0}\\{1}", System.Windows.Forms.Application.StartupPath, "RatesDb.sdf"));
+            string databasePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RatesDb.sdf");
             File.Copy(path, databasePath, true);
             return true;
         }

@@ -93,6 +93,8 @@ namespace Zalnodor.Interest.App.ViewControllers
             _dbContextLocal.SaveChanges();
             this.Model.MyRates.Remove(this.Model.MyRates.SingleOrDefault(a => a.Id == this.Model.CurrentRate.Id));
             View.RefreshUI();
+            // Mono draws no rows in a grid bound before its page was shown, until it is bound again.
+            View.UpdateDataGridViewForCurrentTab();
         }
 
         void View_SaveClicked(object sender, Views.Shared.ViewEventArgs e)
@@ -154,8 +156,9 @@ namespace Zalnodor.Interest.App.ViewControllers
                 MyRate newMyRate = _dbContextLocal.MyRates.Add(new MyRate(myRateViewModel));
                 _dbContextLocal.SaveChanges();
 
-                this.Model.MyRates.Add(new MyRateViewModel(newMyRate));
-                this.Model.CurrentRate = this.Model.MyRates.Last();
+                // The unsaved table is already in MyRates: it takes the new Id, so a second save
+                // updates this row.
+                myRateViewModel.Id = newMyRate.Id;
                 View.UpdateDataGridViewForCurrentTab();
             }
 

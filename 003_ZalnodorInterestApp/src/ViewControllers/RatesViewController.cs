@@ -66,6 +66,7 @@ namespace Zalnodor.Interest.App.ViewControllers
             RatesFactoryHelper.Instance.DbContextLocal = _dbContextLocal;
             Model.PredefinedRates = new List<PredefinedRateViewModel>();
             Model.PredefinedRates.Add(RatesFactoryHelper.Instance.initializeInterestRSRate(_dbContextLocal.InterestRSRates));
+            Model.PredefinedRates.Add(RatesFactoryHelper.Instance.initializeArticleFourInterestRSRate(_dbContextLocal.ArticleFourInterestRSRates));
             Model.PredefinedRates.Add(RatesFactoryHelper.Instance.initializeConsumerPriceIndexRate(_dbContextLocal.ConsumerPriceIndexRates));
             Model.PredefinedRates.Add(RatesFactoryHelper.Instance.initializeConsumerPriceIndexBGRate(_dbContextLocal.ConsumerPriceIndexBGRates));
             Model.PredefinedRates.Add(RatesFactoryHelper.Instance.initializeReferenceNBSRate(_dbContextLocal.ReferenceNBSRates));

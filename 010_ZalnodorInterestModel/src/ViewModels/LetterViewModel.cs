@@ -14,8 +14,14 @@ namespace Zalnodor.Interest.Model.ViewModels
         public string WarningText { get; set; }
         public CreditorViewModel Creditor { get; set; }
 
+        /// <summary>
+        /// The default texts: the databases are seeded with them, and the letter settings restore them.
+        /// </summary>
         public LetterViewModel()
         {
+            IntroductoryText = "Prema našoj evidenciji, imate dospelo a neizmireno dugovanje prema nama.";
+            ExplantationText = "Dug sa zateznom kamatom obračunatom do današnjeg dana iznosi:";
+            WarningText = "Molimo Vas da dug izmirite u roku od osam dana od prijema ove opomene. U suprotnom ćemo potraživanje naplatiti sudskim putem, o Vašem trošku.";
             Creditor = new CreditorViewModel();
         }
 

@@ -1,23 +1,37 @@
+using System.Linq;
 using Zalnodor.Interest.App.Helpers;
 using Zalnodor.Interest.App.ViewControllers.Shared;
 using Zalnodor.Interest.App.Views;
 using Zalnodor.Interest.App.Views.CustomControls;
 using Zalnodor.Interest.App.Views.Registration;
 using Zalnodor.Interest.App.Views.Shared;
+using Zalnodor.Interest.Data;
 using Zalnodor.Interest.Model.ViewModels;
 using Zalnodor.Interest.Resources;
 
 namespace Zalnodor.Interest.App.ViewControllers.Settings
 {
     /// <summary>
-    /// Copies the local database to a chosen folder and back from a chosen file, and opens the
-    /// registration form for a new licence.
+    /// Copies the local database to a chosen folder and back from a chosen file, shows when its
+    /// rates were last updated, and opens the registration form for a new licence.
     /// </summary>
     public class ArchivingAndPromptnessViewController : ViewController<IArchivingAndPromptnessView, ArchivingAndPromptnessViewModel>, IViewController
     {
         public ArchivingAndPromptnessViewController(IArchivingAndPromptnessView view) : base(view) { }
 
         public ArchivingAndPromptnessViewController(IArchivingAndPromptnessView view, ArchivingAndPromptnessViewModel model) : base(view, model) { }
+
+        /// <summary>
+        /// A new context each time, as the header reads the date: after an import it is the
+        /// imported database's.
+        /// </summary>
+        protected override void initModel()
+        {
+            base.initModel();
+
+            var information = new RatesDbContext().PromptnessInformations.FirstOrDefault();
+            Model.RatesDatabaseUpdatedAt = information != null ? information.RatesDatabaseUpdatedAt : (System.DateTime?)null;
+        }
 
         protected override void initHandlers()
         {
@@ -37,6 +51,8 @@ namespace Zalnodor.Interest.App.ViewControllers.Settings
         private void View_OnImportDatabase(object sender, ViewEventArgs e)
         {
             var imported = FileSystemHelper.Instance.ImportDatabase((string)e.Arguments[0]);
+            initModel();
+            View.RefreshUI();
             new InformationMessageForm(imported ? "Baza podataka je uspešno uvezena." : "Baza podataka nije uvezena.", Strings.DEFAULT_INFO_CAPTION).ShowDialog();
         }
 

@@ -19,8 +19,13 @@ namespace Zalnodor.Interest.App.Views.CustomControls
         {
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
-            // An empty cell opens the picker on the new-row date.
-            ((CalendarEditingControl)this.DataGridView.EditingControl).Value = this.Value is DateTime ? (DateTime)this.Value : (DateTime)this.DefaultNewRowValue;
+            // An empty cell opens the picker on the new-row date. Under Mono the text box cell puts
+            // its own text box in place of the picker, and the date is typed.
+            CalendarEditingControl calendarEditingControl = this.DataGridView.EditingControl as CalendarEditingControl;
+            if (calendarEditingControl != null)
+            {
+                calendarEditingControl.Value = this.Value is DateTime ? (DateTime)this.Value : (DateTime)this.DefaultNewRowValue;
+            }
         }
 
         public override Type EditType

@@ -22,6 +22,7 @@ namespace Zalnodor.Interest.App.Views.Rates
 
         public MyRatesTabPageView()
         {
+            DataGridView.CaptionColumns();
             Controls.Add(DataGridView);
             Controls.Add(labelUsedInArchive);
             Controls.Add(ViewLayout.Fields("Naziv tabele", TextBoxMyRateName, "Vrsta stope", ComboBoxRateTypes));

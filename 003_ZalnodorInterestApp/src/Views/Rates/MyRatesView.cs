@@ -262,7 +262,10 @@ namespace Zalnodor.Interest.App.Views.Rates
                 {
                     AddNewRateTab();
                     // The new rate's tab was inserted just before the add tab, at MyRates.Count -
-                    // 1. Selecting it keeps the selected index aligned with MyRates.
+                    // 1. Selecting it keeps the selected index aligned with MyRates. Mono shows an
+                    // inserted page only on a change of the selected index, so the first tab is
+                    // selected on the way.
+                    tabControl.SelectedIndex = 0;
                     tabControl.SelectedIndex = Model.MyRates.Count - 1;
                     Model.CurrentRate = Model.MyRates.ElementAt(CurrentTabIndex());
                     // Validation is off while the new tab is announced, so the empty first row

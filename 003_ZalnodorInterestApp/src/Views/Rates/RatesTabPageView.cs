@@ -20,6 +20,7 @@ namespace Zalnodor.Interest.App.Views.Rates
 
         public RatesTabPageView()
         {
+            RateDataGridView.CaptionColumns();
             Controls.Add(RateDataGridView);
             Controls.Add(LabelText);
             Controls.Add(LabelTitle);

@@ -389,8 +389,13 @@ namespace Zalnodor.Interest.App.Views.Rates
 
             if (Model.PredefinedRates.ElementAt(CurrentTabIndex()).PredefinedRateType == CalculationRateType.BankingAnnuities3m || Model.PredefinedRates.ElementAt(CurrentTabIndex()).PredefinedRateType == CalculationRateType.BankingAnnuities6m)
             {
-                // Last() throws on an empty BankingAnnuitiesRates list. Only Rates has a branch
-                // for the empty case.
+                // An empty BankingAnnuitiesRates list gets a first, undated row, as Rates does.
+                if (!Model.PredefinedRates.ElementAt(CurrentTabIndex()).BankingAnnuitiesRates.Any())
+                {
+                    Model.PredefinedRates.ElementAt(CurrentTabIndex()).BankingAnnuitiesRates.Add(new BankingAnnuitiesRateViewModel());
+                    return;
+                }
+
                 if (!Model.PredefinedRates.ElementAt(CurrentTabIndex()).BankingAnnuitiesRates.Last().Date.HasValue)
                 {
                     new InformationMessageForm(Strings.DATE_MISSING, Strings.DEFAULT_INFO_CAPTION).ShowDialog();

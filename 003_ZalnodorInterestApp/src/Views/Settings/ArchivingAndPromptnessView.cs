@@ -7,14 +7,16 @@ using Zalnodor.Interest.Resources;
 namespace Zalnodor.Interest.App.Views.Settings
 {
     /// <summary>
-    /// Database backup and restore, and a new registration of the licence. The chosen file or
-    /// folder travels as the first event argument.
+    /// Database backup and restore, the date of the last rates update, and a new registration of
+    /// the licence. The chosen file or folder travels as the first event argument.
     /// </summary>
     public class ArchivingAndPromptnessView : ArchivingAndPromptnessViewUC, IArchivingAndPromptnessView
     {
         public event ViewEventHandler OnImportDatabase;
         public event ViewEventHandler OnExportDatabase;
         public event ViewEventHandler OnAcceptReregistrationSelected;
+
+        private Label labelRatesDatabaseUpdatedAt = new Label { Dock = DockStyle.Top, Height = 30, Padding = new Padding(10, 0, 0, 0), TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
 
         public ArchivingAndPromptnessView()
         {
@@ -28,7 +30,13 @@ namespace Zalnodor.Interest.App.Views.Settings
             buttons.Dock = DockStyle.Top;
 
             Controls.Add(buttons);
+            Controls.Add(labelRatesDatabaseUpdatedAt);
             Controls.Add(ViewLayout.Title(Strings.MAIN_MENU_ITEM_SETTINGS_ARCHIVING_AND_UPDATING));
+        }
+
+        public override void RefreshUI()
+        {
+            labelRatesDatabaseUpdatedAt.Text = Strings.DATABASE_UPDATED_AT + " " + Model.RatesDatabaseUpdatedAt.ToString();
         }
 
         private void buttonExport_Click(object sender, EventArgs e)

@@ -189,6 +189,9 @@ namespace Zalnodor.Interest.App.Views.Shared
         /// </summary>
         void CustomDataGridView_ColumnAdded(object sender, DataGridViewColumnEventArgs e)
         {
+            // Mono makes the columns bound to a plain List read-only; the grid's ReadOnly decides,
+            // as on .NET.
+            e.Column.ReadOnly = false;
             if (e.Column.ValueType == typeof(DateTime) || e.Column.ValueType == typeof(DateTime?))
             {
                 e.Column.CellTemplate = new CalendarCell();
@@ -364,6 +367,9 @@ namespace Zalnodor.Interest.App.Views.Shared
             try
             {
                 this.CurrentCell = null;
+
+                // Mono does not throw when validation cancels: the cell simply stays current.
+                if (this.CurrentCell != null) throw new InvalidOperationException();
 
                 this.EndEdit();
 

@@ -28,7 +28,8 @@ namespace Zalnodor.Interest.App.Views.Shared
             { "PaidPrincipal", "Uplaćena glavnica" }, { "PaidInterest", "Uplaćena kamata" }, { "PaymentRest", "Ostatak uplate" }, { "Debt", "Dug" },
             { "Period", "Period" }, { "IntervalStartDate", "Početak perioda" }, { "MaturityDate", "Dospeće" }, { "DaysInInterval", "Dana" },
             { "CreditAtPeriodStart", "Kredit na početku" }, { "Annuity", "Anuitet" }, { "InterestPayments", "Kamata" },
-            { "IntercalarInterestPayments", "Interkalarna kamata" }, { "PrincipalPayments", "Otplata glavnice" }, { "CreditAtPeriodEnd", "Kredit na kraju" }
+            { "IntercalarInterestPayments", "Interkalarna kamata" }, { "PrincipalPayments", "Otplata glavnice" }, { "CreditAtPeriodEnd", "Kredit na kraju" },
+            { "OneMonthRate", "1 mesec" }, { "ThreeMonthsRate", "3 meseca" }, { "SixMonthsRate", "6 meseci" }
         };
 
         public static FlowLayoutPanel CreatePanel(DockStyle dock)

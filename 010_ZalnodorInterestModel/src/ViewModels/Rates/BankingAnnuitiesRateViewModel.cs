@@ -7,12 +7,12 @@ namespace Zalnodor.Interest.Model.ViewModels.Rates
     /// </summary>
     public class BankingAnnuitiesRateViewModel
     {
-        public int Id { get; set; }
         public bool Delete { get; set; }
+        public int Id { get; set; }
         public DateTime? Date { get; set; }
-        public decimal? OneMonthRate { get; set; }
-        public decimal? ThreeMonthsRate { get; set; }
-        public decimal? SixMonthsRate { get; set; }
+        public decimal OneMonthRate { get; set; }
+        public decimal ThreeMonthsRate { get; set; }
+        public decimal SixMonthsRate { get; set; }
 
         public BankingAnnuitiesRateViewModel()
         {

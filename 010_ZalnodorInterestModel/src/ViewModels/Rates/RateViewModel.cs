@@ -7,8 +7,8 @@ namespace Zalnodor.Interest.Model.ViewModels.Rates
     /// </summary>
     public class RateViewModel
     {
-        public int Id { get; set; }
         public bool Delete { get; set; }
+        public int Id { get; set; }
         public DateTime? Date { get; set; }
         public decimal Rate { get; set; }
 

@@ -546,9 +546,9 @@ namespace Zalnodor.Interest.Data
 
         /// <summary>
         /// Same as initializePredefineRateDomainModel, but for the three-tenor rows in
-        /// BankingAnnuitiesRates. The plain Rates list is never read here. The date and all three
-        /// rates are cast from nullable values, so a row missing any one of them throws
-        /// InvalidOperationException and the whole conversion fails.
+        /// BankingAnnuitiesRates. The plain Rates list is never read here. The date is cast from a
+        /// nullable value, so a row without a date throws InvalidOperationException and the whole
+        /// conversion fails.
         /// </summary>
         public List<T> initializeBankingAnnuitiesDomainModel<T>(PredefinedRateViewModel viewModel)
             where T : BankingAnnuitiesRate, new()
