@@ -35,10 +35,16 @@ namespace Zalnodor.Interest.App.ViewControllers.Registration
 		#region EVENT HANDLERS
 		void View_OnAcceptSelected(object sender, ViewEventArgs e)
 		{
-            // A null result means the code was rejected; nothing is saved then.
-            Model.DomainModels.Registration updatedRegistration = RegistrationHelper.Instance.WebRegistration(
-                this.Model.FirstNameAndLastName,
-                this.Model.Gid);
+            // A null result means the code was rejected; nothing is saved then. A licence server
+            // that can't be reached, or a control key that can't be read, rejects it too.
+            Model.DomainModels.Registration updatedRegistration = null;
+            try
+            {
+                updatedRegistration = RegistrationHelper.Instance.WebRegistration(
+                    this.Model.FirstNameAndLastName,
+                    this.Model.Gid);
+            }
+            catch (Exception) { }
 
             if (updatedRegistration != null)
             {
