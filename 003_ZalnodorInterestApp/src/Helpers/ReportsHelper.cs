@@ -120,7 +120,9 @@ namespace Zalnodor.Interest.App.Helpers
             // The sub-rate branches apply only when MyRateType is DefaultInterest. For any other
             // MyRateType the plain fixed calculation in the last branch runs, whatever RateType
             // holds.
-            if (configuration.MyRateType == MyRateType.DefaultInterest && configuration.RateType == CalculationRateType.AgreedRateFixed)
+            // Step three stores the default-interest table as PERFORMER or DEBITOR; both run here.
+            if (configuration.MyRateType == MyRateType.DefaultInterest && (configuration.RateType == CalculationRateType.AgreedRateFixed
+                || configuration.RateType == CalculationRateType.DEFAULT_INTEREST_DEBITOR))
             {
                 // One calculation instance runs every sub-configuration in list order, and its
                 // Items are read only once, after the last run. With an empty list nothing is

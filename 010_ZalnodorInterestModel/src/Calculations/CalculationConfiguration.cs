@@ -161,7 +161,8 @@ namespace Zalnodor.Interest.Model.Calculations
         /// <summary>
         /// Copies of this configuration for the runs of days between the given dates that fall
         /// after From and not after To: each copy starts on a date and ends the day before the
-        /// next. The copies share the changes.
+        /// next. The copies share the changes. They are new objects, not clones: a configuration
+        /// read from the database is an Entity Framework proxy, whose clone fails on lazy loading.
         /// </summary>
         private List<T> SplitAt<T>(List<DateTime> dates) where T : CalculationConfiguration
         {
@@ -170,7 +171,9 @@ namespace Zalnodor.Interest.Model.Calculations
             var from = From;
             foreach (var date in dates.Where(x => x > From && x <= To).OrderBy(x => x).Concat(new[] { To.AddDays(1) }))
             {
-                var subConfiguration = (T)MemberwiseClone();
+                var subConfiguration = Activator.CreateInstance<T>();
+                foreach (var property in typeof(T).GetProperties().Where(x => x.CanWrite))
+                    property.SetValue(subConfiguration, property.GetValue(this));
                 subConfiguration.From = from;
                 subConfiguration.To = date.AddDays(-1);
                 subConfiguration.Changes = changes;

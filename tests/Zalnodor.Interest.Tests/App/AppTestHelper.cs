@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Zalnodor.Interest.App;
 using Zalnodor.Interest.App.ViewControllers.Shared;
@@ -41,6 +42,18 @@ namespace Zalnodor.Interest.Tests
             try { action(); Application.DoEvents(); }
             finally { timer.Stop(); timer.Dispose(); }
             return texts;
+        }
+
+        /// <summary>
+        /// Clicks a main menu item and then, when given, one of its submenu items, as the user does.
+        /// </summary>
+        public static void OpenMenu(MainForm form, string item, string subItem = null)
+        {
+            foreach (var (buttons, text) in new[] { ("_menuButtons", item), ("_subMenuButtons", subItem) }.Where(x => x.Item2 != null))
+            {
+                var list = (List<Button>)form.MainMenuView.GetType().GetField(buttons, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.MainMenuView);
+                AnswerModals(list.Single(b => b.Text == text).PerformClick);
+            }
         }
 
         public static IEnumerable<Control> Descendants(Control control) =>

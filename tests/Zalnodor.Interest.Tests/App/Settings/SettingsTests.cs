@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using DocumentFormat.OpenXml.Packaging;
 using W = DocumentFormat.OpenXml.Wordprocessing;
 using Xunit;
-using Zalnodor.Interest.App;
 using Zalnodor.Interest.App.Helpers;
 using Zalnodor.Interest.App.ViewControllers;
 using Zalnodor.Interest.App.ViewControllers.Archive;
@@ -30,15 +29,6 @@ namespace Zalnodor.Interest.Tests
     [Collection("Database")]
     public class SettingsTests
     {
-        static void OpenMenu(MainForm form, string item, string subItem = null)
-        {
-            foreach (var (buttons, text) in new[] { ("_menuButtons", item), ("_subMenuButtons", subItem) }.Where(x => x.Item2 != null))
-            {
-                var list = (List<Button>)form.MainMenuView.GetType().GetField(buttons, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.MainMenuView);
-                AppTestHelper.AnswerModals(list.Single(b => b.Text == text).PerformClick);
-            }
-        }
-
         static Control ContentView(MainViewController controller) =>
             (Control)controller.ContentViewController.GetType().GetProperty("View").GetValue(controller.ContentViewController);
 
@@ -75,7 +65,7 @@ namespace Zalnodor.Interest.Tests
         public void LetterIsSavedForTheLetterReportCancelDropsEditsAndDefaultsComeBackUnsaved()
         {
             var form = AppTestHelper.NewMainWindow(out MainViewController controller);
-            OpenMenu(form, Strings.MAIN_MENU_ITEM_SETTINGS, Strings.MAIN_MENU_ITEM_SETTINGS_LETTER);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_SETTINGS, Strings.MAIN_MENU_ITEM_SETTINGS_LETTER);
             var view = ContentView(controller);
             var introductoryText = AppTestHelper.Descendants(view).OfType<TextBox>().First();
 
@@ -96,7 +86,7 @@ namespace Zalnodor.Interest.Tests
         public void LetterheadStoresTheChosenImagesAndIsReadBackForTheReports()
         {
             var form = AppTestHelper.NewMainWindow(out MainViewController controller);
-            OpenMenu(form, Strings.MAIN_MENU_ITEM_SETTINGS, Strings.MAIN_MENU_ITEM_SETTINGS_LETTER_HEAD);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_SETTINGS, Strings.MAIN_MENU_ITEM_SETTINGS_LETTER_HEAD);
             var headingController = (HeadingViewController)controller.ContentViewController;
             var images = new[] { Color.Red, Color.Blue }.Select(color =>
             {
@@ -128,7 +118,7 @@ namespace Zalnodor.Interest.Tests
                 db.PromptnessInformations.Add(new PromptnessInformation(updatedAt));
                 db.SaveChanges();
             }
-            OpenMenu(form, Strings.MAIN_MENU_ITEM_SETTINGS, Strings.MAIN_MENU_ITEM_SETTINGS_ARCHIVING_AND_UPDATING);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_SETTINGS, Strings.MAIN_MENU_ITEM_SETTINGS_ARCHIVING_AND_UPDATING);
             var archivingController = (App.ViewControllers.Settings.ArchivingAndPromptnessViewController)controller.ContentViewController;
             Assert.Equal(updatedAt, archivingController.Model.RatesDatabaseUpdatedAt);
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
@@ -152,7 +142,7 @@ namespace Zalnodor.Interest.Tests
         public void AutomaticUpdatesTurnedOffStayOffAtTheNextStart()
         {
             var form = AppTestHelper.NewMainWindow(out MainViewController controller);
-            OpenMenu(form, Strings.MAIN_MENU_ITEM_SETTINGS, Strings.MAIN_MENU_ITEM_SETTINGS_UPDATES);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_SETTINGS, Strings.MAIN_MENU_ITEM_SETTINGS_UPDATES);
             var checkBox = AppTestHelper.Descendants(ContentView(controller)).OfType<CheckBox>().Single();
             Assert.True(checkBox.Checked);
 
@@ -178,7 +168,7 @@ namespace Zalnodor.Interest.Tests
                 db.Regulations.Add(new RegulationLocal { Id = 8, Name = "Zakon o obligacionim odnosima", ValidType = valid, Text = Docx("Obligacije") });
                 db.SaveChanges();
             }
-            OpenMenu(form, Strings.MAIN_MENU_ITEM_USEFUL_DOCUMENTS, Strings.MAIN_MENU_ITEM_USEFUL_DOCUMENTS_REGULATIONS);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_USEFUL_DOCUMENTS, Strings.MAIN_MENU_ITEM_USEFUL_DOCUMENTS_REGULATIONS);
             var documentsController = (UsefulDocumentsViewController)controller.ContentViewController;
             var view = (Control)documentsController.View;
             var list = AppTestHelper.Descendants(view).OfType<ListBox>().Single();

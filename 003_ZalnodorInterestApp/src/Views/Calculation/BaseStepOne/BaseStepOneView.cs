@@ -74,6 +74,13 @@ namespace Zalnodor.Interest.App.Views.Calculation.BaseStepOne
             this.bindingSourceDebits.DataSource = this.Model.Debits;
             this.bindingSourcePayments.DataSource = this.Model.Payments;
 
+            // Lists emptied when the calculation type changed get their blank row back, since
+            // rows are added from the last one.
+            foreach (BindingSource bindingSource in new[] { this.bindingSourceDebits, this.bindingSourcePayments }.Where(a => a.Count == 0))
+            {
+                bindingSource.AddNew();
+            }
+
             this.dateTimePickerPerformCalculationUpToDate.ShowDate(this.Model.PerformCalculationUpToDate);
             this.checkBoxIsInterestCalculatedOnLastDay.Checked = this.Model.IsInterestCalculatedOnLastDay;
             this.checkBoxShowAccountNumberAndDate.Checked = this.Model.ShowAccountNumberAndDate;
