@@ -114,6 +114,8 @@ namespace Zalnodor.Interest.App.Views.Archive
             foreach (var header in ColumnHeaders.Where(h => dataGridView.Columns.Contains(h[0])))
             {
                 dataGridView.Columns[header[0]].HeaderText = header[1];
+                // In the order of ColumnHeaders, so the mark comes first and is in sight without scrolling.
+                dataGridView.Columns[header[0]].DisplayIndex = Array.IndexOf(ColumnHeaders, header);
             }
             foreach (DataGridViewColumn column in dataGridView.Columns)
             {
