@@ -52,11 +52,12 @@ namespace Zalnodor.Interest.Calculations
             }
             else
             {
-                Intervals.Add(new BankingAnnuitiesCalculationInterval { DeliveryDate = Configuration.CreditStartDate, Rate = 0.0m, Period = period });
+                Intervals.Add(new BankingAnnuitiesCalculationInterval { DeliveryDate = Configuration.CreditStartDate, IntervalStartDate = Configuration.CreditStartDate, Rate = 0.0m, Period = period });
                 if (Configuration.CreditStartDate != Configuration.StartDateOfCreditRepayment)
                     Intervals.Add(new BankingAnnuitiesCalculationInterval
                     {
                         DeliveryDate = Configuration.StartDateOfCreditRepayment,
+                        IntervalStartDate = Configuration.StartDateOfCreditRepayment,
                         Rate = 0.0m,
                         Period = period
                     });
@@ -412,6 +413,7 @@ namespace Zalnodor.Interest.Calculations
             Intervals.Add(new BankingAnnuitiesCalculationInterval
             {
                 DeliveryDate = Configuration.CreditStartDate,
+                IntervalStartDate = Configuration.CreditStartDate,
                 IsGracePeriod = false,
                 IsRecalculation = false,
                 IsIntercalar = true,
@@ -525,6 +527,7 @@ namespace Zalnodor.Interest.Calculations
             Intervals.Add(new BankingAnnuitiesCalculationInterval
             {
                 DeliveryDate = Configuration.StartDateOfCreditRepayment,
+                IntervalStartDate = Configuration.CreditStartDate,
                 IsGracePeriod = false,
                 IsRecalculation = false,
                 IsIntercalar = true,

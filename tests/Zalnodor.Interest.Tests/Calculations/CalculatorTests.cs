@@ -335,6 +335,8 @@ namespace Zalnodor.Interest.Tests
             Assert.Equal(new[] { 0m, 6.00m, 4.01m, 4.02m }, calculation.Items.Select(x => x.InterestPayments));
             Assert.Equal(new[] { 0m, 404.01m, 404.00m, 406.02m }, calculation.Items.Select(x => x.Annuity));
             Assert.Equal(new[] { 1200m, 801.99m, 402.00m, 0m }, calculation.Items.Select(x => x.CreditAtPeriodEnd));
+            // The first row marks the credit start on its own date; each later row starts where the one before ends.
+            Assert.Equal(new[] { Day(2021, 1, 1), Day(2021, 1, 1), Day(2021, 2, 1), Day(2021, 3, 1) }, calculation.Items.Select(x => x.IntervalStartDate));
         }
     }
 }

@@ -454,7 +454,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Shared
                             _dbContextLocal.CalculationDebitors.Remove(configuration.Debitor);
                             _dbContextLocal.CalculationCreditors.Remove(configuration.Creditor);
 
-                            configuration.Changes.ForEach(x => _dbContextLocal.CalculationChanges.Remove(x));
+                            configuration.Changes.ToList().ForEach(x => _dbContextLocal.CalculationChanges.Remove(x));
                             _dbContextLocal.DefaultInterestCalculationConfigurations.Remove(configuration);
                             _dbContextLocal.SaveChanges();
                             BaseStepThreeViewController.CalculationIsStoredSuccessufully();

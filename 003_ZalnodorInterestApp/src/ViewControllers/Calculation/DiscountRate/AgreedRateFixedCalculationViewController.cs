@@ -944,7 +944,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                                 _dbContextLocal.CalculationDebitors.Remove(previousConfiguration.Debitor);
                                 _dbContextLocal.CalculationCreditors.Remove(previousConfiguration.Creditor);
 
-                                previousConfiguration.Changes.ForEach(x => _dbContextLocal.CalculationChanges.Remove(x));
+                                previousConfiguration.Changes.ToList().ForEach(x => _dbContextLocal.CalculationChanges.Remove(x));
 
                                 _dbContextLocal.AgreedRateFixedCalculationConfigurations.Remove(previousConfiguration);
                                 _dbContextLocal.SaveChanges();

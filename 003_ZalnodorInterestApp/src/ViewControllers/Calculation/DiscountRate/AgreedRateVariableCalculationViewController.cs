@@ -379,7 +379,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                             var previousConfiguration = _dbContextLocal.AgreedRateVariableCalculationConfigurations.Single(a => a.Id == previousConfigurationId);
                             _dbContextLocal.CalculationDebitors.Remove(previousConfiguration.Debitor);
                             _dbContextLocal.CalculationCreditors.Remove(previousConfiguration.Creditor);
-                            previousConfiguration.Changes.ForEach(x => _dbContextLocal.CalculationChanges.Remove(x));
+                            previousConfiguration.Changes.ToList().ForEach(x => _dbContextLocal.CalculationChanges.Remove(x));
                             _dbContextLocal.AgreedRateVariableCalculationConfigurations.Remove(previousConfiguration);
                             _dbContextLocal.SaveChanges();
                             StepThreeViewController.CalculationIsStoredSuccessufully();

@@ -447,7 +447,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                             // their configuration, and all of it goes in a single SaveChanges.
                             this._dbContextLocal.CalculationDebitors.Remove(_previousConfiguration.Debitor);
                             this._dbContextLocal.CalculationCreditors.Remove(_previousConfiguration.Creditor);
-                            _previousConfiguration.Changes.ForEach(x => 
+                            _previousConfiguration.Changes.ToList().ForEach(x => 
                                 _dbContextLocal.CalculationChanges.Remove(x)
                             );
                             this._dbContextLocal.DiscountRateCalculationConfigurations.Remove(_previousConfiguration);

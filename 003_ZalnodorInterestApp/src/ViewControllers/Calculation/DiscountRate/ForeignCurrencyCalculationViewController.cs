@@ -418,7 +418,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                             // rows.
                             _dbContextLocal.CalculationDebitors.Remove(previousConfiguration.Debitor);
                             _dbContextLocal.CalculationCreditors.Remove(previousConfiguration.Creditor);
-                            previousConfiguration.Changes.ForEach(x => _dbContextLocal.CalculationChanges.Remove(x));
+                            previousConfiguration.Changes.ToList().ForEach(x => _dbContextLocal.CalculationChanges.Remove(x));
                             _dbContextLocal.ForeignCurrencyCalculationConfigurations.Remove(previousConfiguration);
 
                             _dbContextLocal.SaveChanges();

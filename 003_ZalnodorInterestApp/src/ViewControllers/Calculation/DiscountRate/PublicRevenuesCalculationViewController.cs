@@ -481,7 +481,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                             var configurationToDelete = _dbContextLocal.PublicRevenuesCalculationConfigurations.Single(a => a.Id == previousConfigurationId);
                             _dbContextLocal.CalculationDebitors.Remove(configurationToDelete.Debitor);
                             _dbContextLocal.CalculationCreditors.Remove(configurationToDelete.Creditor);
-                            configurationToDelete.Changes.ForEach(x => _dbContextLocal.CalculationChanges.Remove(x));
+                            configurationToDelete.Changes.ToList().ForEach(x => _dbContextLocal.CalculationChanges.Remove(x));
                             _dbContextLocal.PublicRevenuesCalculationConfigurations.Remove(configurationToDelete);
 
                             _dbContextLocal.SaveChanges();

@@ -44,7 +44,6 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.Revaluation
         public RevaluationCalculationViewController(ICalculationView view, CalculationViewModel model) : base(view, model) { }
         public RevaluationCalculationViewController(ICalculationView view, RevaluationCalculationConfiguration configuration) : base(view, configuration)
         {
-            initModel();
         }
 
         protected override void initModel()
@@ -408,7 +407,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.Revaluation
                             var previousConfiguration = _dbContextLocal.RevaluationCalculationConfigurations.Single(a => a.Id == previousConfigurationId);
                             _dbContextLocal.CalculationDebitors.Remove(previousConfiguration.Debitor);
                             _dbContextLocal.CalculationCreditors.Remove(previousConfiguration.Creditor);
-                            previousConfiguration.Changes.ForEach(x => _dbContextLocal.CalculationChanges.Remove(x));
+                            previousConfiguration.Changes.ToList().ForEach(x => _dbContextLocal.CalculationChanges.Remove(x));
                             _dbContextLocal.RevaluationCalculationConfigurations.Remove(previousConfiguration);
 
                             _dbContextLocal.SaveChanges();
