@@ -662,14 +662,14 @@ namespace Zalnodor.Interest.Calculations
                     CalculateDaysInInterval(calculationItem.IntervalStartDate, dateStartYear);
                 var daysEndYear = CalculateDaysInInterval(dateStartYear, calculationItem.MaturityDate);
 
-                // DaysInInterval on the item is overwritten by the split counts, so after this
-                // call it no longer holds the interval's original day count.
+                // Each part is counted at its own year length; the item then holds the whole day count again.
                 calculationItem.DaysInInterval = daysStartYear;
                 var interest1 = CalculateInterestPayment(calculationItem, startYearTotalDays);
 
                 calculationItem.DaysInInterval = daysEndYear;
                 var interest2 = CalculateInterestPayment(calculationItem, endYearTotalDays);
                 calculationItem.InterestPayments = interest1 + interest2;
+                calculationItem.DaysInInterval = daysStartYear + daysEndYear;
             }
         }
 

@@ -338,5 +338,29 @@ namespace Zalnodor.Interest.Tests
             // The first row marks the credit start on its own date; each later row starts where the one before ends.
             Assert.Equal(new[] { Day(2021, 1, 1), Day(2021, 1, 1), Day(2021, 2, 1), Day(2021, 3, 1) }, calculation.Items.Select(x => x.IntervalStartDate));
         }
+
+        [Fact]
+        public void BankingAnnuitiesCountsTheDaysOfARowAcrossTheYearEnd()
+        {
+            Seed(new LiborCHFRateLocal { FromDate = Day(2024, 12, 1), OneMonthRate = 0m });
+            var calculation = new BankingAnnuitiesCalculation
+            {
+                Configuration = new BankingAnnuitiesCalculationConfiguration
+                {
+                    CreditAmount = 1200m, RepaymentCreditInMonths = 1, CreditStartDate = Day(2024, 12, 15), StartDateOfCreditRepayment = Day(2024, 12, 15),
+                    FirstAnuityRepaymentDate = Day(2025, 1, 15), Method = CalculationMethod.Compound, CalculationCalendarMethod = CalculationMode.English,
+                    RateMode = RateMode.Dependet, AnnualInterestRateDepended = 6m, SelectedCalculationRateTypeDepended = CalculationRateType.LiborCHF,
+                    SelectedMonthDepended = Months.OneMonth, SelectedPeriodOfConvergement = Period.OneMonth, ConvergementStartDate = Day(2024, 12, 15)
+                }
+            };
+
+            calculation.Calculate();
+
+            // 17 days of 2024 (a leap year) and 14 of 2025: the row counts 31 days, and its interest takes each part at its own year length.
+            var row = calculation.Items.Last();
+            Assert.Equal(31, row.DaysInInterval);
+            Assert.Equal(Math.Round(1200m * 6m * 17m / 36600m + 1200m * 6m * 14m / 36500m, 2), row.InterestPayments);
+        }
     }
+
 }

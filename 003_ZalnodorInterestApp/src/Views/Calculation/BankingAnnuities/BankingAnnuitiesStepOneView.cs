@@ -55,8 +55,8 @@ namespace Zalnodor.Interest.App.Views.Calculation.BankingAnnuities
             this.dateTimePickerStartDateOfCreditRepayment = panelFields.AddDate("Početak otplate");
             this.dateTimePickerFirstAnuityRepaymentDate = panelFields.AddDate("Datum prvog anuiteta");
             this.comboBoxCalculationMethod = panelFields.AddChoice("Metod obračuna",
-                StepViewFields.Option(CalculationMethod.Compound, "Konformni"),
-                StepViewFields.Option(CalculationMethod.Linear, "Proporcionalni"));
+                StepViewFields.Option(CalculationMethod.Compound, "Proporcionalni"),
+                StepViewFields.Option(CalculationMethod.Linear, "Konformni"));
             this.comboBoxCalculationCalendarMethod = panelFields.AddChoice("Kalendarski metod",
                 StepViewFields.Option(CalculationMode.English, "Stvarni broj dana / 365"),
                 StepViewFields.Option(CalculationMode.Actual360, "Stvarni broj dana / 360"),
