@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Zalnodor.Interest.App.Views.Shared;
@@ -25,8 +26,8 @@ namespace Zalnodor.Interest.App.Views.Archive
         private TextBox textBoxDebitorName = new TextBox();
         private TextBox textBoxCreditorName = new TextBox();
         private TextBox textBoxInternalMark = new TextBox();
-        private ComboBox comboBoxCalculationType = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
-        private ComboBox comboBoxCalculationMethod = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+        private ComboBox comboBoxCalculationType = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, FormattingEnabled = true };
+        private ComboBox comboBoxCalculationMethod = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, FormattingEnabled = true };
         /// <summary>
         /// An unticked date box means no bound.
         /// </summary>
@@ -49,6 +50,22 @@ namespace Zalnodor.Interest.App.Views.Archive
             new[] { "RemaingInterest", "Preostala kamata" }, new[] { "TotalDebt", "Ukupan dug" }
         };
 
+        /// <summary>
+        /// What the grid and the two boxes show for the enum values, whose member names are aliases: the
+        /// calculation types by their main menu titles, the methods that calculators store by their
+        /// step-two labels, and the default interest ones by the span chosen against 3 March 2001.
+        /// </summary>
+        private static readonly Dictionary<object, string> Names = new Dictionary<object, string>
+        {
+            { CalculationType.DefaultInterest, Strings.MAIN_MENU_ITEM_CALCULATIONS_CALCULATION_TYPE_1 }, { CalculationType.Revaluation, Strings.MAIN_MENU_ITEM_CALCULATIONS_CALCULATION_TYPE_2 },
+            { CalculationType.ForeignCurrency, Strings.MAIN_MENU_ITEM_CALCULATIONS_CALCULATION_TYPE_4 }, { CalculationType.DiscountRate, Strings.MAIN_MENU_ITEM_CALCULATIONS_CALCULATION_TYPE_5 },
+            { CalculationType.PublicRevenues, Strings.MAIN_MENU_ITEM_CALCULATIONS_CALCULATION_TYPE_6 }, { CalculationType.AgreedRateFixed, Strings.MAIN_MENU_ITEM_CALCULATIONS_CALCULATION_TYPE_7 },
+            { CalculationType.AgreedRateVariable, Strings.MAIN_MENU_ITEM_CALCULATIONS_CALCULATION_TYPE_8 },
+            { CalculationMethod.Comfortable, "Konformna" }, { CalculationMethod.Simple, "Prosta" }, { CalculationMethod.Proportional, "Proporcionalna" },
+            { CalculationMethod.Combined, "Kombinovana" }, { CalculationMethod.UntilTwoThousandAndOne, "Do 03.03.2001." },
+            { CalculationMethod.BetweenTwoThousandAndOneAndBeforeTwoThousandAndEleven, "Pre i posle 03.03.2001." }, { CalculationMethod.TwoThousandAndTwelve, "Od 03.03.2001." }
+        };
+
         public ArchiveView()
         {
             BackColor = Colors.MAIN_COLOR_V6.ToColor();
@@ -56,9 +73,12 @@ namespace Zalnodor.Interest.App.Views.Archive
 
             // An empty first entry stands for "any".
             comboBoxCalculationType.Items.Add("");
-            comboBoxCalculationType.Items.AddRange(Enum.GetValues(typeof(CalculationType)).Cast<object>().Distinct().ToArray());
+            comboBoxCalculationType.Items.AddRange(Names.Keys.Where(x => x is CalculationType).ToArray());
             comboBoxCalculationMethod.Items.Add("");
-            comboBoxCalculationMethod.Items.AddRange(Enum.GetValues(typeof(CalculationMethod)).Cast<object>().Distinct().ToArray());
+            comboBoxCalculationMethod.Items.AddRange(Names.Keys.Where(x => x is CalculationMethod).ToArray());
+            comboBoxCalculationType.Format += (sender, e) => e.Value = Name(e.Value);
+            comboBoxCalculationMethod.Format += (sender, e) => e.Value = Name(e.Value);
+            dataGridView.CellFormatting += (sender, e) => e.Value = Name(e.Value);
 
             // A ticked box is written to the row at once, so the buttons see the mark.
             dataGridView.CurrentCellDirtyStateChanged += (sender, e) => dataGridView.CommitEdit(DataGridViewDataErrorContexts.Commit);
@@ -138,6 +158,12 @@ namespace Zalnodor.Interest.App.Views.Archive
         {
             dateTimePickerFrom.Checked = false;
             dateTimePickerTo.Checked = false;
+        }
+
+        private static object Name(object value)
+        {
+            string name;
+            return value != null && Names.TryGetValue(value, out name) ? name : value;
         }
 
         private void RaiseWithModel(ViewEventHandler handler)
