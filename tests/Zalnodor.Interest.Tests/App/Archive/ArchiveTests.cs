@@ -65,7 +65,7 @@ namespace Zalnodor.Interest.Tests
                 context.SaveChanges();
             }
 
-            OpenMenu("_menuButtons", Strings.MAIN_MENU_ITEM_ARCHIVES);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_ARCHIVES);
             view = (ArchiveView)((ArchiveViewController)controller.ContentViewController).View;
             grid = AppTestHelper.Descendants(view).OfType<DataGridView>().Single();
         }
@@ -81,12 +81,6 @@ namespace Zalnodor.Interest.Tests
             configuration.Debitor = new CalculationDebitor { Name = debtor };
             configuration.Creditor = new CalculationCreditor { Name = "Banka a.d." };
             return calculation.Items;
-        }
-
-        void OpenMenu(string buttons, string text)
-        {
-            var list = (List<Button>)form.MainMenuView.GetType().GetField(buttons, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.MainMenuView);
-            AppTestHelper.AnswerModals(list.Single(b => b.Text == text).PerformClick);
         }
 
         List<string> Debtors() => grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["DebitorName"].Value).ToList();
@@ -184,8 +178,7 @@ namespace Zalnodor.Interest.Tests
         [Fact]
         public void AnnuityPlanReportOpensFromStepTwoOfItsCalculator()
         {
-            OpenMenu("_menuButtons", Strings.MAIN_MENU_ITEM_CALCULATIONS);
-            OpenMenu("_subMenuButtons", Strings.MAIN_MENU_ITEM_CALCULATIONS_CALCULATION_TYPE_9);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_CALCULATIONS, Strings.MAIN_MENU_ITEM_CALCULATIONS_CALCULATION_TYPE_9);
             var calculator = (BankingAnnuitiesCalculationViewController)controller.ContentViewController;
             var stepOne = calculator.BankingAnnuitiesStepOneViewController;
             stepOne.Model.CreditAmount = 12000m;

@@ -47,8 +47,7 @@ namespace Zalnodor.Interest.Tests
         {
             var form = AppTestHelper.NewMainWindow(out MainViewController controller);
             Seed(rows);
-            foreach (var (buttons, text) in new[] { ("_menuButtons", Strings.MAIN_MENU_ITEM_CALCULATIONS), ("_subMenuButtons", menuItem) })
-                AppTestHelper.AnswerModals(Field<List<Button>>(form.MainMenuView, buttons).Single(b => b.Text == text).PerformClick);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_CALCULATIONS, menuItem);
             var calculator = (ViewController<ICalculationView, CalculationViewModel>)controller.ContentViewController;
             var content = Content(calculator);
 

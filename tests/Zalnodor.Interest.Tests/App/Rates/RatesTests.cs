@@ -18,18 +18,6 @@ namespace Zalnodor.Interest.Tests
     [Collection("Database")]
     public class RatesTests
     {
-        /// <summary>
-        /// Clicks "Kamatne stope" and then the given submenu item in the main menu, as the user does.
-        /// </summary>
-        static void OpenMenu(MainForm form, string subItem)
-        {
-            foreach (var (buttons, text) in new[] { ("_menuButtons", Strings.MAIN_MENU_ITEM_RATES), ("_subMenuButtons", subItem) })
-            {
-                var list = (List<Button>)form.MainMenuView.GetType().GetField(buttons, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.MainMenuView);
-                AppTestHelper.AnswerModals(list.Single(b => b.Text == text).PerformClick);
-            }
-        }
-
         static TabControl Tabs(Control view) => AppTestHelper.Descendants(view).OfType<TabControl>().Single();
 
         /// <summary>
@@ -45,7 +33,7 @@ namespace Zalnodor.Interest.Tests
         public void EditedRowsOfAPredefinedAndABankingAnnuitiesTableAreSavedAndShownAgain()
         {
             var form = AppTestHelper.NewMainWindow(out MainViewController controller);
-            OpenMenu(form, Strings.MAIN_MENU_ITEM_RATES_DEFAULT);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_RATES, Strings.MAIN_MENU_ITEM_RATES_DEFAULT);
             var view = (RatesView)((RatesViewController)controller.ContentViewController).View;
             AppTestHelper.AnswerModals(() =>
             {
@@ -71,8 +59,8 @@ namespace Zalnodor.Interest.Tests
                 page.ButtonSave.PerformClick();
             });
 
-            OpenMenu(form, Strings.MAIN_MENU_ITEM_RATES_MY);
-            OpenMenu(form, Strings.MAIN_MENU_ITEM_RATES_DEFAULT);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_RATES, Strings.MAIN_MENU_ITEM_RATES_MY);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_RATES, Strings.MAIN_MENU_ITEM_RATES_DEFAULT);
             view = (RatesView)((RatesViewController)controller.ContentViewController).View;
             var rates = view.Model.PredefinedRates;
             Assert.Equal(16, Tabs(view).TabCount);
@@ -88,7 +76,7 @@ namespace Zalnodor.Interest.Tests
         public void OwnRateWithValuesIsCreatedRenamedAndDeleted()
         {
             var form = AppTestHelper.NewMainWindow(out MainViewController controller);
-            OpenMenu(form, Strings.MAIN_MENU_ITEM_RATES_MY);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_RATES, Strings.MAIN_MENU_ITEM_RATES_MY);
             var view = (MyRatesView)((MyRatesViewController)controller.ContentViewController).View;
             var tabs = Tabs(view);
             AppTestHelper.AnswerModals(() =>
@@ -136,7 +124,7 @@ namespace Zalnodor.Interest.Tests
         public void ADateEnteredTwiceIsRefusedAndNothingIsSaved()
         {
             var form = AppTestHelper.NewMainWindow(out MainViewController controller);
-            OpenMenu(form, Strings.MAIN_MENU_ITEM_RATES_DEFAULT);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_RATES, Strings.MAIN_MENU_ITEM_RATES_DEFAULT);
             var page = ((RatesView)((RatesViewController)controller.ContentViewController).View).CurrentTabPageView();
             var grid = page.RateDataGridView;
             var messages = AppTestHelper.AnswerModals(() =>
