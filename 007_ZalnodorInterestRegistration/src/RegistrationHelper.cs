@@ -57,9 +57,7 @@ namespace Zalnodor.Interest.Registration
             Registration reg = new Registration();
             if (string.IsNullOrEmpty(regkey)) return false;
 
-            string ctrolkey = reg.GetOriginal(ControlKey);
-            string cryptoRegKey = reg.GetOriginalFromReg(regkey);
-            if (ctrolkey == cryptoRegKey)
+            if (KeysMatch(reg, ControlKey, regkey))
             {
                 controlKey = ControlKey;
                 return true;
@@ -74,10 +72,8 @@ namespace Zalnodor.Interest.Registration
             // Keys under 20 characters return null without decoding; Count() throws if regKey is
             // null.
             if (regKey.Count() < 20) return null;
-            string crCode = reg.GetOriginal(ctrlKey);
-            string cryptoRegKey = reg.GetOriginalFromReg(regKey);
             // The keys must match and the registration date check must also pass.
-            if (crCode == cryptoRegKey && reg.CheckRegistrationDate())
+            if (KeysMatch(reg, ctrlKey, regKey) && reg.CheckRegistrationDate())
             {
                 var lic = new Model.DomainModels.Registration();
                 lic.CustomerName = username;
@@ -86,6 +82,22 @@ namespace Zalnodor.Interest.Registration
                 return lic;
             }
             return null;
+        }
+
+        /// <summary>
+        /// Decodes both keys and compares them; a key that can't be decoded (empty, or with
+        /// characters outside the key alphabet) doesn't match.
+        /// </summary>
+        private static bool KeysMatch(Registration reg, string ctrlKey, string regKey)
+        {
+            try
+            {
+                return reg.GetOriginal(ctrlKey) == reg.GetOriginalFromReg(regKey);
+            }
+            catch
+            {
+                return false;
+            }
         }
 
         /// <summary>

@@ -20,6 +20,15 @@ namespace Zalnodor.Interest.Tests
         }
 
         [Fact]
+        public void KeysThatCantBeDecodedDontMatch()
+        {
+            // This machine's control key is empty (no WMI under Mono), as is the phone form's; the last key is outside the alphabet.
+            Assert.False(RegistrationHelper.Instance.IsUserRegistred(ControlKey, RegistrationKey));
+            Assert.Null(RegistrationHelper.Instance.LocalRegistration("", "XBCDETVGAIJKLMNRQWFZ", "Kupac"));
+            Assert.Null(RegistrationHelper.Instance.LocalRegistration(ControlKey, "xbcdetvgaijklmnrqwfz", "Kupac"));
+        }
+
+        [Fact]
         public void RegistrationIsSavedToAndReadFromLicenseFile()
         {
             File.Delete("license.psc");
