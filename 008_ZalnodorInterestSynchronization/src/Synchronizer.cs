@@ -21,10 +21,10 @@ namespace Zalnodor.Interest.Synchronization {
     /// </summary>
     protected int _numberOfInsertedRows;
     /// <summary>
-    /// Created in the constructor and replaced by SyncUsefulDocuments. SyncRates and SyncHelp read
-    /// from whichever instance is current at the time.
+    /// A new context on every read, so each sync compares with the server's current rows rather
+    /// than entities that an earlier sync in this run has cached.
     /// </summary>
-    protected InterestRatesEntities _dbContextRemote;
+    protected InterestRatesEntities _dbContextRemote => new InterestRatesEntities();
 
     /// <summary>
     /// Lazily creates the single instance. The lock makes every thread get the same object.
@@ -44,7 +44,6 @@ namespace Zalnodor.Interest.Synchronization {
     /// </summary>
     private Synchronizer() {
       _numberOfInsertedRows = 0;
-      _dbContextRemote = new InterestRatesEntities();
     }
 
     /// <summary>
@@ -697,13 +696,10 @@ namespace Zalnodor.Interest.Synchronization {
     }
 
     /// <summary>
-    /// A fresh remote context makes the comparison use current remote rows rather than entities
-    /// cached by the earlier one. One local context is shared by the five steps. Types come first
-    /// because SyncRegulations and SyncJurisprudences skip any row whose type is not yet in the
-    /// local database.
+    /// One local context is shared by the five steps. Types come first because SyncRegulations
+    /// and SyncJurisprudences skip any row whose type is not yet in the local database.
     /// </summary>
     public void SyncUsefulDocuments() {
-      _dbContextRemote = new InterestRatesEntities();
       RatesDbContext dbContextLocal = new RatesDbContext();
       SyncRegulationValidTypes(dbContextLocal);
       SyncJurisprudenceTypes(dbContextLocal);

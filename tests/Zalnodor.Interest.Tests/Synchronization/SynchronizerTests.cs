@@ -94,7 +94,8 @@ namespace Zalnodor.Interest.Tests
                 remote.Regulations.Single().Name = "Bez nove verzije";
             });
 
-            Synchronizer.Instance.SyncUsefulDocuments();
+            // The second sync of the run goes table by table, as the documents screen's update does.
+            using (var local = new RatesDbContext()) { Synchronizer.Instance.SyncRegulations(local); Synchronizer.Instance.SyncInterpretations(local); }
 
             using (var local = new RatesDbContext())
             {

@@ -291,23 +291,23 @@ namespace Zalnodor.Interest.App.Views.Shared
         }
 
         /// <summary>
-        /// A grid with one row has nothing to clash with. Dates are read in the current culture
-        /// first, then as dd.MM.yyyy. Only the day is compared. The edited cell itself and rows
-        /// with empty or unreadable dates are ignored, so the date is valid only if no other row
-        /// has the same day.
+        /// Dates are read in the current culture first, then as dd.MM.yyyy; an empty or unreadable
+        /// date is invalid. A grid with one row has nothing to clash with. Only the day is
+        /// compared. The edited cell itself and rows with empty or unreadable dates are ignored, so
+        /// the date is valid only if no other row has the same day.
         /// </summary>
         private bool IsValidDateCell(object value, DataGridViewCell currentCell)
         {
             try
             {
-                if (this.Rows.Count == 1)
-                {
-                    return true;
-                }
                 DateTime currentDate;
                 if (!DateTime.TryParse(value.ToString(), out currentDate) && !DateTime.TryParseExact(value.ToString(), "dd.MM.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out currentDate))
                 {
                     return false;
+                }
+                if (this.Rows.Count == 1)
+                {
+                    return true;
                 }
 
                 DateTime rowDate;
@@ -366,6 +366,9 @@ namespace Zalnodor.Interest.App.Views.Shared
 
             try
             {
+                // Mono validates only a cell in edit mode, where .NET validates every cell it leaves:
+                // an empty one is put in edit mode (a filled one would be parsed again on leaving).
+                if (currentCell != null && currentCell.Value == null) this.BeginEdit(false);
                 this.CurrentCell = null;
 
                 // Mono does not throw when validation cancels: the cell simply stays current.

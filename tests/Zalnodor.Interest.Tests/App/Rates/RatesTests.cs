@@ -147,5 +147,33 @@ namespace Zalnodor.Interest.Tests
             }
             AppTestHelper.AnswerModals(form.Close);
         }
+
+        [Fact]
+        public void AOneRowTableWithoutADateIsRefusedAndItsSavedRowStays()
+        {
+            var form = AppTestHelper.NewMainWindow(out MainViewController controller);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_RATES, Strings.MAIN_MENU_ITEM_RATES_DEFAULT);
+            var page = ((RatesView)((RatesViewController)controller.ContentViewController).View).CurrentTabPageView();
+            var grid = page.RateDataGridView;
+            var messages = AppTestHelper.AnswerModals(() =>
+            {
+                page.ButtonManuallyEditRates.PerformClick();
+                page.ButtonAddRow.PerformClick();
+                grid.Rows[0].Cells["Date"].Value = new DateTime(2018, 1, 1);
+                grid.Rows[0].Cells["Rate"].Value = 10m;
+                page.ButtonSave.PerformClick();
+                page.ButtonManuallyEditRates.PerformClick();
+                grid.CurrentCell = grid.Rows[0].Cells["Date"];
+                grid.CurrentCell.Value = null;
+                page.ButtonSave.PerformClick();
+            });
+
+            Assert.Contains(messages, m => m.Contains(Strings.NEED_TO_ENTER_UNIQUE_DATE));
+            using (var context = new RatesDbContext())
+            {
+                Assert.Equal(new DateTime(2018, 1, 1), context.InterestRSRates.Single().FromDate);
+            }
+            AppTestHelper.AnswerModals(form.Close);
+        }
     }
 }
