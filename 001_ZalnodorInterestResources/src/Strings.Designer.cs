@@ -122,6 +122,15 @@ namespace Zalnodor.Interest.Resources {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        public static string APPLICATION_IS_SUCCESSFULLY_UPDATED {
+            get {
+                return ResourceManager.GetString("APPLICATION_IS_SUCCESSFULLY_UPDATED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         public static string APPLICATION_NAME {
             get {
                 return ResourceManager.GetString("APPLICATION_NAME", resourceCulture);
@@ -251,6 +260,15 @@ namespace Zalnodor.Interest.Resources {
         public static string CALCULATION_REPORT_TITLE {
             get {
                 return ResourceManager.GetString("CALCULATION_REPORT_TITLE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string CALCULATION_SAVED_TO_ARCHIVE {
+            get {
+                return ResourceManager.GetString("CALCULATION_SAVED_TO_ARCHIVE", resourceCulture);
             }
         }
         
@@ -437,9 +455,54 @@ namespace Zalnodor.Interest.Resources {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        public static string CREDIT_AMOUNT_WRONG_FORMAT {
+            get {
+                return ResourceManager.GetString("CREDIT_AMOUNT_WRONG_FORMAT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         public static string CURRENCY_WRONG_FORMAT {
             get {
                 return ResourceManager.GetString("CURRENCY_WRONG_FORMAT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string DATABASE_IS_NOT_EXPORTED {
+            get {
+                return ResourceManager.GetString("DATABASE_IS_NOT_EXPORTED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string DATABASE_IS_NOT_IMPORTED {
+            get {
+                return ResourceManager.GetString("DATABASE_IS_NOT_IMPORTED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string DATABASE_IS_SUCCESSFULLY_EXPORTED {
+            get {
+                return ResourceManager.GetString("DATABASE_IS_SUCCESSFULLY_EXPORTED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string DATABASE_IS_SUCCESSFULLY_IMPORTED {
+            get {
+                return ResourceManager.GetString("DATABASE_IS_SUCCESSFULLY_IMPORTED", resourceCulture);
             }
         }
         
@@ -476,6 +539,15 @@ namespace Zalnodor.Interest.Resources {
         public static string DEBITS_AND_PAYMENTS {
             get {
                 return ResourceManager.GetString("DEBITS_AND_PAYMENTS", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string DEBIT_OR_PAYMENT_DATE_AFTER_CALCULATION_DATE {
+            get {
+                return ResourceManager.GetString("DEBIT_OR_PAYMENT_DATE_AFTER_CALCULATION_DATE", resourceCulture);
             }
         }
         
@@ -725,6 +797,24 @@ namespace Zalnodor.Interest.Resources {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        public static string FIXED_PART_OF_RATE_WRONG_FORMAT {
+            get {
+                return ResourceManager.GetString("FIXED_PART_OF_RATE_WRONG_FORMAT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string FIXED_RATE_WRONG_FORMAT {
+            get {
+                return ResourceManager.GetString("FIXED_RATE_WRONG_FORMAT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         public static string FOREIGN_CURRENCY_TITLE {
             get {
                 return ResourceManager.GetString("FOREIGN_CURRENCY_TITLE", resourceCulture);
@@ -899,6 +989,15 @@ namespace Zalnodor.Interest.Resources {
         public static string LETTER_REPORT_TITLE {
             get {
                 return ResourceManager.GetString("LETTER_REPORT_TITLE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string LETTER_SETTINGS_SUCCESSFULY_SAVED {
+            get {
+                return ResourceManager.GetString("LETTER_SETTINGS_SUCCESSFULY_SAVED", resourceCulture);
             }
         }
         
@@ -1256,9 +1355,36 @@ namespace Zalnodor.Interest.Resources {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        public static string NEED_TO_ENTER_AT_LEAST_ONE_OWN_RATE_WITH_DATE {
+            get {
+                return ResourceManager.GetString("NEED_TO_ENTER_AT_LEAST_ONE_OWN_RATE_WITH_DATE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string NEED_TO_ENTER_GRACE_PERIOD_START_AND_DURATION {
+            get {
+                return ResourceManager.GetString("NEED_TO_ENTER_GRACE_PERIOD_START_AND_DURATION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         public static string NEED_TO_ENTER_UNIQUE_DATE {
             get {
                 return ResourceManager.GetString("NEED_TO_ENTER_UNIQUE_DATE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string NEED_TO_FILL_DEBITOR_AND_CREDITOR_NAME {
+            get {
+                return ResourceManager.GetString("NEED_TO_FILL_DEBITOR_AND_CREDITOR_NAME", resourceCulture);
             }
         }
         
@@ -1274,9 +1400,54 @@ namespace Zalnodor.Interest.Resources {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        public static string NEED_TO_SELECT_CONSUMER_PRICE_INDEX {
+            get {
+                return ResourceManager.GetString("NEED_TO_SELECT_CONSUMER_PRICE_INDEX", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string NEED_TO_SELECT_MY_RATES_TABLE {
+            get {
+                return ResourceManager.GetString("NEED_TO_SELECT_MY_RATES_TABLE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string NEED_TO_SELECT_REFERENCE_RATE {
+            get {
+                return ResourceManager.GetString("NEED_TO_SELECT_REFERENCE_RATE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string NO_CALCULATED_ITEMS_TO_SAVE {
+            get {
+                return ResourceManager.GetString("NO_CALCULATED_ITEMS_TO_SAVE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         public static string NO_INTERNET_CONNECTION_MESSAGE {
             get {
                 return ResourceManager.GetString("NO_INTERNET_CONNECTION_MESSAGE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string NO_REFERENCE_RATES_FOR_CREDIT_START_DATE {
+            get {
+                return ResourceManager.GetString("NO_REFERENCE_RATES_FOR_CREDIT_START_DATE", resourceCulture);
             }
         }
         
@@ -1295,6 +1466,15 @@ namespace Zalnodor.Interest.Resources {
         public static string PUBLIC_REVENUES_RATE {
             get {
                 return ResourceManager.GetString("PUBLIC_REVENUES_RATE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string RATES_EXIST_ONLY_FROM_DATE {
+            get {
+                return ResourceManager.GetString("RATES_EXIST_ONLY_FROM_DATE", resourceCulture);
             }
         }
         
@@ -1367,6 +1547,15 @@ namespace Zalnodor.Interest.Resources {
         public static string REPAYMENT_METHOD_COMBINED_DESCRIPTION_FOR_PUBLIC_REVENUES {
             get {
                 return ResourceManager.GetString("REPAYMENT_METHOD_COMBINED_DESCRIPTION_FOR_PUBLIC_REVENUES", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        public static string REPAYMENT_PERIOD_WRONG_FORMAT {
+            get {
+                return ResourceManager.GetString("REPAYMENT_PERIOD_WRONG_FORMAT", resourceCulture);
             }
         }
         

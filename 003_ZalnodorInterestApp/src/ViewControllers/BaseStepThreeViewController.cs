@@ -52,7 +52,7 @@ namespace Zalnodor.Interest.App.ViewControllers
 
         public void CalculationIsStoredSuccessufully()
         {
-            new InformationMessageForm("Obračun je sačuvan u arhivi.", Strings.DEFAULT_INFO_CAPTION).ShowDialog();
+            new InformationMessageForm(Strings.CALCULATION_SAVED_TO_ARCHIVE, Strings.DEFAULT_INFO_CAPTION).ShowDialog();
         }
 
         private void View_OnButtonSaveClicked(object sender, ViewEventArgs e)

@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using Zalnodor.Interest.App.Views.Calculation.BaseStepOne;
 using Zalnodor.Interest.App.Views.Shared;
 using Zalnodor.Interest.Model.ViewModels.Rates;
+using Zalnodor.Interest.Resources;
 
 namespace Zalnodor.Interest.App.Views
 {
@@ -55,7 +56,7 @@ namespace Zalnodor.Interest.App.Views
 
             if (this.Model.SelectedRate == null)
             {
-                return StepViewFields.Refuse("Izaberite tabelu iz mojih stopa. Tabele se unose u meniju Stope - Moje stope.");
+                return StepViewFields.Refuse(Strings.NEED_TO_SELECT_MY_RATES_TABLE);
             }
 
             return this.baseStepOneView.PerformValidation();

@@ -107,12 +107,12 @@ namespace Zalnodor.Interest.App.Views
         {
             if (this.Model.CalculationItems.Count == 0)
             {
-                return StepViewFields.Refuse("Nema obračunatih stavki za čuvanje.");
+                return StepViewFields.Refuse(Strings.NO_CALCULATED_ITEMS_TO_SAVE);
             }
 
             if (String.IsNullOrWhiteSpace(this.Model.Debitor.Name) || String.IsNullOrWhiteSpace(this.Model.Creditor.Name))
             {
-                return StepViewFields.Refuse("Unesite naziv dužnika i poverioca.");
+                return StepViewFields.Refuse(Strings.NEED_TO_FILL_DEBITOR_AND_CREDITOR_NAME);
             }
 
             return true;

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Zalnodor.Interest.App.Views.Calculation.BaseStepOne;
 using Zalnodor.Interest.App.Views.Shared;
 using Zalnodor.Interest.Model.ViewModels.Rates;
+using Zalnodor.Interest.Resources;
 
 namespace Zalnodor.Interest.App.Views
 {
@@ -56,7 +57,7 @@ namespace Zalnodor.Interest.App.Views
 
             if (this.comboBoxRates.SelectedItem == null)
             {
-                return StepViewFields.Refuse("Izaberite indeks potrošačkih cena.");
+                return StepViewFields.Refuse(Strings.NEED_TO_SELECT_CONSUMER_PRICE_INDEX);
             }
 
             return this.baseStepOneView.PerformValidation();

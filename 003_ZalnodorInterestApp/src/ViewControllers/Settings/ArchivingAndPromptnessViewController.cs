@@ -45,7 +45,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Settings
         private void View_OnExportDatabase(object sender, ViewEventArgs e)
         {
             var exported = FileSystemHelper.Instance.ExportDatabase((string)e.Arguments[0]);
-            new InformationMessageForm(exported ? "Baza podataka je uspešno izvezena." : "Baza podataka nije izvezena.", Strings.DEFAULT_INFO_CAPTION).ShowDialog();
+            new InformationMessageForm(exported ? Strings.DATABASE_IS_SUCCESSFULLY_EXPORTED : Strings.DATABASE_IS_NOT_EXPORTED, Strings.DEFAULT_INFO_CAPTION).ShowDialog();
         }
 
         private void View_OnImportDatabase(object sender, ViewEventArgs e)
@@ -53,7 +53,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Settings
             var imported = FileSystemHelper.Instance.ImportDatabase((string)e.Arguments[0]);
             initModel();
             View.RefreshUI();
-            new InformationMessageForm(imported ? "Baza podataka je uspešno uvezena." : "Baza podataka nije uvezena.", Strings.DEFAULT_INFO_CAPTION).ShowDialog();
+            new InformationMessageForm(imported ? Strings.DATABASE_IS_SUCCESSFULLY_IMPORTED : Strings.DATABASE_IS_NOT_IMPORTED, Strings.DEFAULT_INFO_CAPTION).ShowDialog();
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Settings
             _dbContextLocal.Letters.Add(new Letter(this.Model));
 
             if (_dbContextLocal.SaveChanges() > 0)
-                new InformationMessageForm("Podešavanja opomene su uspešno sačuvana.", Strings.DEFAULT_INFO_CAPTION).ShowDialog();
+                new InformationMessageForm(Strings.LETTER_SETTINGS_SUCCESSFULY_SAVED, Strings.DEFAULT_INFO_CAPTION).ShowDialog();
         }
 
         /// <summary>

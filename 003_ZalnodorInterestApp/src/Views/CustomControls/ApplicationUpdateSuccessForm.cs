@@ -8,6 +8,6 @@ namespace Zalnodor.Interest.App.Views.CustomControls
     public class ApplicationUpdateSuccessForm : InformationMessageForm
     {
         public ApplicationUpdateSuccessForm()
-            : base("Program je uspešno ažuriran na novu verziju.", Strings.APPLICATION_NAME) { }
+            : base(Strings.APPLICATION_IS_SUCCESSFULLY_UPDATED, Strings.APPLICATION_NAME) { }
     }
 }

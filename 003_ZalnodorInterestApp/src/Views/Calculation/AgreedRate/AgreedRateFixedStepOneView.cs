@@ -4,6 +4,7 @@ using Zalnodor.Interest.App.Views.Shared;
 using Zalnodor.Interest.Model.Calculations;
 using Zalnodor.Interest.Model.DomainModels;
 using Zalnodor.Interest.Model.ViewModels.Rates;
+using Zalnodor.Interest.Resources;
 
 namespace Zalnodor.Interest.App.Views.Calculation.AgreedRate
 {
@@ -99,12 +100,12 @@ namespace Zalnodor.Interest.App.Views.Calculation.AgreedRate
 
             if (!this.Model.RateValue.HasValue)
             {
-                return StepViewFields.Refuse("Fiksna stopa nije uneta u ispravnom obliku.");
+                return StepViewFields.Refuse(Strings.FIXED_RATE_WRONG_FORMAT);
             }
 
             if (this.Model.SelectedRateType == MyRateType.PREDEFINED && this.Model.SelectedPredefinedRate == null)
             {
-                return StepViewFields.Refuse("Izaberite referentnu stopu.");
+                return StepViewFields.Refuse(Strings.NEED_TO_SELECT_REFERENCE_RATE);
             }
 
             return this.baseStepOneView.PerformValidation();

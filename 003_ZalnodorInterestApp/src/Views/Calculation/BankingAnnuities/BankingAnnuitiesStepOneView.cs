@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Zalnodor.Interest.App.Views.Shared;
 using Zalnodor.Interest.Model.Calculations;
 using Zalnodor.Interest.Model.ViewModels.Rates;
+using Zalnodor.Interest.Resources;
 
 namespace Zalnodor.Interest.App.Views.Calculation.BankingAnnuities
 {
@@ -167,17 +168,17 @@ namespace Zalnodor.Interest.App.Views.Calculation.BankingAnnuities
 
             if (!this.Model.CreditAmount.HasValue || this.Model.CreditAmount <= 0)
             {
-                return StepViewFields.Refuse("Iznos kredita nije unet u ispravnom obliku.");
+                return StepViewFields.Refuse(Strings.CREDIT_AMOUNT_WRONG_FORMAT);
             }
 
             if (!this.Model.RepaymentCreditInMonths.HasValue || this.Model.RepaymentCreditInMonths <= 0)
             {
-                return StepViewFields.Refuse("Rok otplate nije unet u ispravnom obliku.");
+                return StepViewFields.Refuse(Strings.REPAYMENT_PERIOD_WRONG_FORMAT);
             }
 
             if (this.Model.SelectedRateModeType == RateMode.Independet && !this.Model.AnnualInterestRatesIndependent.Any(a => a.Date.HasValue))
             {
-                return StepViewFields.Refuse("Unesite bar jednu sopstvenu stopu sa datumom.");
+                return StepViewFields.Refuse(Strings.NEED_TO_ENTER_AT_LEAST_ONE_OWN_RATE_WITH_DATE);
             }
 
             if (this.Model.SelectedRateModeType == RateMode.Dependet)
@@ -186,18 +187,18 @@ namespace Zalnodor.Interest.App.Views.Calculation.BankingAnnuities
 
                 if (!this.Model.AnnualInterestRateDepended.HasValue)
                 {
-                    return StepViewFields.Refuse("Fiksni deo stope nije unet u ispravnom obliku.");
+                    return StepViewFields.Refuse(Strings.FIXED_PART_OF_RATE_WRONG_FORMAT);
                 }
 
                 if (!rateOldestDate.HasValue || this.Model.CreditStartDate < rateOldestDate.Value)
                 {
-                    return StepViewFields.Refuse("Za datum puštanja kredita nema unetih referentnih stopa.");
+                    return StepViewFields.Refuse(Strings.NO_REFERENCE_RATES_FOR_CREDIT_START_DATE);
                 }
             }
 
             if (this.Model.UseGracePeriod == true && (!this.Model.StartDateOfGracePeriod.HasValue || !this.Model.DurationOfGracePeriod.HasValue))
             {
-                return StepViewFields.Refuse("Unesite početak i trajanje grejs perioda.");
+                return StepViewFields.Refuse(Strings.NEED_TO_ENTER_GRACE_PERIOD_START_AND_DURATION);
             }
 
             return true;

@@ -112,12 +112,12 @@ namespace Zalnodor.Interest.App.Views.Calculation.BaseStepOne
 
             if (dates.Any(a => a > this.Model.PerformCalculationUpToDate))
             {
-                return StepViewFields.Refuse("Datum zaduženja ili uplate je posle datuma do kog se vrši obračun.");
+                return StepViewFields.Refuse(Strings.DEBIT_OR_PAYMENT_DATE_AFTER_CALCULATION_DATE);
             }
 
             if (this.Model.RateOldestDate.HasValue && dates.Any(a => a < this.Model.RateOldestDate.Value))
             {
-                return StepViewFields.Refuse(String.Format("Stope postoje tek od {0:dd.MM.yyyy}. Datumi zaduženja i uplata ne mogu biti raniji.", this.Model.RateOldestDate.Value));
+                return StepViewFields.Refuse(String.Format(Strings.RATES_EXIST_ONLY_FROM_DATE, this.Model.RateOldestDate.Value));
             }
 
             return true;
