@@ -53,6 +53,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Settings
             var imported = FileSystemHelper.Instance.ImportDatabase((string)e.Arguments[0]);
             initModel();
             View.RefreshUI();
+            HeaderViewController.Instance.Refresh();
             new InformationMessageForm(imported ? Strings.DATABASE_IS_SUCCESSFULLY_IMPORTED : Strings.DATABASE_IS_NOT_IMPORTED, Strings.DEFAULT_INFO_CAPTION).ShowDialog();
         }
 
