@@ -20,7 +20,9 @@ namespace Zalnodor.Interest.App.Views.UsefulDocuments
         private Label labelTitle = ViewLayout.Title("");
         private TextBox textBoxSearch = new TextBox { Width = 250, Margin = new Padding(3, 8, 3, 3) };
         private ProgressBar progressBarUpdate = new ProgressBar { Minimum = 0, Maximum = 100, Width = 120, Margin = new Padding(3, 8, 3, 3) };
-        private ListBox listBoxDocuments = new ListBox { Dock = DockStyle.Left, Width = 320, IntegralHeight = false };
+        // RefreshUI binds the list before the view is laid out; Mono's ListBox bound with no height
+        // hides its first item (with a single item it throws on every paint), so it keeps a height.
+        private ListBox listBoxDocuments = new ListBox { Dock = DockStyle.Left, Width = 320, IntegralHeight = false, MinimumSize = new System.Drawing.Size(0, 100) };
         private Label labelDocumentName = new Label { Dock = DockStyle.Top, Height = 30, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
         private WebBrowser webBrowserDocument = new WebBrowser { Dock = DockStyle.Fill };
 
