@@ -170,13 +170,22 @@ namespace Zalnodor.Interest.App.Views.Rates
         }
 
         /// <summary>
-        /// Does nothing until the grid passes ForceValidation. After a save the tab goes back to
-        /// read-only, so editing has to be unlocked again.
+        /// Does nothing until the grid passes ForceValidation, which checks only the current cell,
+        /// and every row has a date. After a save the tab goes back to read-only, so editing has
+        /// to be unlocked again.
         /// </summary>
         private void ButtonSaveClick(object sender, EventArgs e)
         {
             if (CurrentTabPageView().RateDataGridView.ForceValidation())
             {
+                var currentRate = Model.PredefinedRates.ElementAt(CurrentTabIndex());
+
+                if (currentRate.Rates.Any(a => !a.Date.HasValue) || currentRate.BankingAnnuitiesRates.Any(a => !a.Date.HasValue))
+                {
+                    new InformationMessageForm(Strings.DATE_MISSING, Strings.DEFAULT_INFO_CAPTION).ShowDialog();
+                    return;
+                }
+
                 CurrentTabPageView().RateDataGridView.CausesValidation = false;
 
                 // The current model has to be resolved before the grid is rebound and before

@@ -163,11 +163,16 @@ namespace Zalnodor.Interest.Tests
                 grid.Rows[0].Cells["Rate"].Value = 10m;
                 page.ButtonSave.PerformClick();
                 page.ButtonManuallyEditRates.PerformClick();
+                // The rate cell is current, so the grid's own validation never sees the empty date.
+                grid.CurrentCell = grid.Rows[0].Cells["Rate"];
+                grid.Rows[0].Cells["Date"].Value = null;
+                page.ButtonSave.PerformClick();
                 grid.CurrentCell = grid.Rows[0].Cells["Date"];
                 grid.CurrentCell.Value = null;
                 page.ButtonSave.PerformClick();
             });
 
+            Assert.Contains(messages, m => m.Contains(Strings.DATE_MISSING));
             Assert.Contains(messages, m => m.Contains(Strings.NEED_TO_ENTER_UNIQUE_DATE));
             using (var context = new RatesDbContext())
             {
