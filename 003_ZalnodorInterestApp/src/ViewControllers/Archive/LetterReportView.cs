@@ -42,6 +42,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Archive
             this.personViewModelBindingSource1.DataSource = this.Model.DebitorFromCalculation;
             this.personViewModelBindingSource.DataSource = this.Model.CreditorFromCalculation;
             this.reportViewer1.Refresh();
+            this.reportViewer1.RefreshReport();
         }
 
         private void reportViewer1_Load(object sender, EventArgs e)
