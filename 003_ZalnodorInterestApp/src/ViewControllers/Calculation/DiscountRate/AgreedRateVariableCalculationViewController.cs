@@ -41,6 +41,11 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         /// </summary>
         private readonly RatesDbContext _dbContextLocal = new RatesDbContext();
 
+        /// <summary>
+        /// Set when the last call to Calculate ended in an error.
+        /// </summary>
+        private bool _calculationFailed;
+
         private string[] stepsTitles = { Zalnodor.Interest.Resources.Strings.DEBITS_AND_PAYMENTS, Zalnodor.Interest.Resources.Strings.METHODS_OF_CALCULATION, Zalnodor.Interest.Resources.Strings.SAVING_AND_PRINTING };
 
         /// <summary>
@@ -251,6 +256,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         protected override void Calculate()
         {
             base.Calculate();
+            _calculationFailed = false;
             try
             {
                 if(CalculationConfiguration != null)
@@ -323,6 +329,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             catch (Exception e)
             {
                 Debug.WriteLine(e.Message);
+                _calculationFailed = true;
                 View.ShowErrorMessage(Resources.Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Resources.Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
         }
@@ -346,6 +353,8 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         {
             StepThreeViewController.Model.CalculationItems.Clear();
             Calculate();
+            if (_calculationFailed)
+                return;
             try
             {
                 CalculationConfiguration.AuthorizedPerson = StepThreeViewController.Model.AuthorizedPerson;
