@@ -41,6 +41,11 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         private int _currentPageIndex = -1;
         private int _defaultPageIndex = 0;
 
+        /// <summary>
+        /// Set when the last call to Calculate ended in an error.
+        /// </summary>
+        private bool _calculationFailed;
+
 
         public ForeignCurrencyCalculationViewController(ICalculationView view) : base(view)
         {
@@ -269,6 +274,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         protected override void Calculate()
         {
             base.Calculate();
+            _calculationFailed = false;
 
             try
             {
@@ -347,6 +353,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             catch (Exception e)
             {
                 Debug.WriteLine(e.Message);
+                _calculationFailed = true;
                 View.ShowErrorMessage(Resources.Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Resources.Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
         }
@@ -368,6 +375,8 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             // three was opened.
             this.BaseStepThreeViewController.Model.CalculationItems.Clear();
             Calculate();
+            if (_calculationFailed)
+                return;
 
             try
             {
