@@ -123,7 +123,7 @@ namespace Zalnodor.Interest.App.ViewControllers
 		public void SetVisibilityRepaymentMethod()
 		{
 			// Decides only from the first payment's date, not from all payments.
-			if (Model.BaseStepOneViewModel.Payments.Count > 0 && Model.BaseStepOneViewModel.Payments.FirstOrDefault().Date != null)
+			if (Model.BaseStepOneViewModel.Payments != null && Model.BaseStepOneViewModel.Payments.Count > 0 && Model.BaseStepOneViewModel.Payments.FirstOrDefault().Date != null)
 				Model.IsRepaymentMethodVisible = true;
 			else
 				Model.IsRepaymentMethodVisible = false;
