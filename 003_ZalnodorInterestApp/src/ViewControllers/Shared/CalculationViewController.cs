@@ -103,9 +103,8 @@ namespace Zalnodor.Interest.App.ViewControllers.Shared
                 return dateComparision;
             }
 
-            // Two debits on the same date count as equal. Two changes without a debit give 1 both
-            // ways, so the order between them is not consistent.
-            if ((x.Debit.HasValue && y.Debit.HasValue))
+            // Two debits on the same date count as equal, and so do two changes without a debit.
+            if ((x.Debit.HasValue == y.Debit.HasValue))
             {
                 dateComparision = 0;
             }
