@@ -47,6 +47,10 @@ namespace Zalnodor.Interest.App.ViewControllers.Shared
         /// step three.
         /// </summary>
         private int _defaultPageIndex = 0;
+        /// <summary>
+        /// Set when the last run of Calculate ended with an error.
+        /// </summary>
+        private bool _calculationFailed = false;
 
         #endregion
 
@@ -292,6 +296,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Shared
         protected override void Calculate()
         {
             base.Calculate();
+            _calculationFailed = false;
 
             try
             {
@@ -389,6 +394,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Shared
             }
             catch (Exception x)
             {
+                _calculationFailed = true;
                 Debug.WriteLine(x.Message);
                 View.ShowErrorMessage(Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
@@ -411,6 +417,8 @@ namespace Zalnodor.Interest.App.ViewControllers.Shared
             // shown.
             BaseStepThreeViewController.Model.CalculationItems.Clear();
             Calculate();
+            if (_calculationFailed)
+                return;
 
             try
             {
