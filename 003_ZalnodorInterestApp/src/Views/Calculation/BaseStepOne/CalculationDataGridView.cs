@@ -98,8 +98,8 @@ namespace Zalnodor.Interest.App.Views.Calculation.BaseStepOne
 
             foreach (DataGridViewRow row in Rows)
             {
-                // Every row's "Delete" cell must hold a bool; a null value cannot be cast.
-                if ((bool)row.Cells["Delete"].Value) checkedRows++;
+                // A "Delete" cell that holds no bool, such as a null value, counts as unticked.
+                if (row.Cells["Delete"].Value is bool && (bool)row.Cells["Delete"].Value) checkedRows++;
             }
 
             return checkedRows;
@@ -180,7 +180,7 @@ namespace Zalnodor.Interest.App.Views.Calculation.BaseStepOne
 
         private void CustomDataGridView_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyData == Keys.Return && this.CurrentCell != null && this.CurrentCell.ColumnIndex == this.Columns["Amount"].Index && isValidAmountCell(this.CurrentCell.FormattedValue))
+            if (e.KeyData == Keys.Return && this.CurrentCell != null && this.CurrentCell.ColumnIndex == this.Columns["Amount"].Index && isValidAmountCell(this.CurrentCell.EditedFormattedValue))
             {
                 int rowIndex = CurrentCell.RowIndex;
 
@@ -234,7 +234,7 @@ namespace Zalnodor.Interest.App.Views.Calculation.BaseStepOne
         {
             string fieldName = this.Columns[e.ColumnIndex].DataPropertyName;
 
-            if (fieldName.Equals("Amount"))
+            if (fieldName.Equals("Amount") && e.Value is decimal)
             {
                 // Math.Round uses banker's rounding: 12.345 becomes 12.34 and 12.355 becomes
                 // 12.36. The rounded value is written back so the stored amount matches what is
