@@ -94,8 +94,11 @@ namespace Zalnodor.Interest.App.Views.Rates
         private void MyRatesView_OnViewLoaded(object sender, ViewEventArgs e)
         {
             // On first load the selected tab's rate becomes current before its grid is refreshed.
-            Model.CurrentRate = Model.MyRates.ElementAt(CurrentTabIndex());
-            UpdateDataGridViewForCurrentTab();
+            if (CurrentTabIndex() < Model.MyRates.Count)
+            {
+                Model.CurrentRate = Model.MyRates.ElementAt(CurrentTabIndex());
+                UpdateDataGridViewForCurrentTab();
+            }
         }
 
         // tabs
