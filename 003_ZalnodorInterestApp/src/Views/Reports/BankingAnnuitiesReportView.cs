@@ -51,7 +51,7 @@ namespace Zalnodor.Interest.App.Views.Reports
             this.PersonViewModelBindingSource1.DataSource = this.Model.BankingAnnuitiesStepTwoViewModel.Debitor;
             this.BankingAnnuitiesStepTwoViewModelBindingSource.DataSource = this.Model.BankingAnnuitiesStepTwoViewModel;
             this.BankingAnnuitiesCalculationItemViewModelBindingSource.DataSource = this.Model.BankingAnnuitiesStepTwoViewModel.CalculationItems;
-            reportViewer1.Refresh();
+            reportViewer1.RefreshReport();
         }
 
         private void ReportViewer1_RenderingComplete(object sender, RenderingCompleteEventArgs e) { }
