@@ -268,7 +268,7 @@ namespace Zalnodor.Interest.App.Views.Shared
             if (_onMenuItemSelected != null)
             {
                 _onMenuItemSelected(sender, new ViewEventArgs(((Button)sender).Tag));
-                var model = (MainMenuItemViewModel)SelectedSubMenuItem.Tag;
+                var model = (MainMenuItemViewModel)(SelectedSubMenuItem ?? (Button)sender).Tag;
                 if (model.AutomaticHandleSelection)
                 {
                     // Revert to default state
@@ -280,9 +280,6 @@ namespace Zalnodor.Interest.App.Views.Shared
                         }
                         SelectedSubMenuItem.BackColor = Colors.MENU_SUBITEM_BACKGROUND_V6.ToColor();
                     }
-
-                    // Inform parent
-                    _onMenuItemSelected(sender, new ViewEventArgs(((Button)sender).Tag));
 
                     // Chek selected
                     SelectedSubMenuItem = (Button)sender;
@@ -332,9 +329,10 @@ namespace Zalnodor.Interest.App.Views.Shared
         {
             if (SelectedSubMenuItem != null)
             {
-                if (mainMenuItemViewModel.HasIcons)
+                var previousModel = (MainMenuItemViewModel)SelectedSubMenuItem.Tag;
+                if (previousModel.HasIcons)
                 {
-                    SelectedSubMenuItem.Image = mainMenuItemViewModel.Icon;
+                    SelectedSubMenuItem.Image = previousModel.Icon;
                 }
                 SelectedSubMenuItem.BackColor = Colors.MENU_SUBITEM_BACKGROUND_V6.ToColor();
             }
@@ -426,7 +424,7 @@ namespace Zalnodor.Interest.App.Views.Shared
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.menuSubItemsPanel);
             this.Controls.Add(this.menuItemsPanel);
-            this.MaximumSize = new System.Drawing.Size(210, 5000);
+            this.MaximumSize = new System.Drawing.Size(MenuItemWidth + MenuSubItemWidth, 5000);
             this.Name = "MainMenuView";
             this.Size = new System.Drawing.Size(210, 600);
             this.ResumeLayout(false);
