@@ -254,7 +254,7 @@ namespace Zalnodor.Interest.Calculations
 
             var difference = lastPrincipal + currentCalculationDebit - lastPaymentRest;
             // Example: previous principal 100, debit 20, payment rest 150 gives difference -30.
-            // Principal becomes 0, 20 is recorded as paid, and 30 is carried forward.
+            // Principal becomes 0, 120 is recorded as paid, and 30 is carried forward.
             if (difference >= 0.0M)
             {
                 calculationItem.Principal = difference;
@@ -264,7 +264,7 @@ namespace Zalnodor.Interest.Calculations
             else
             {
                 calculationItem.Principal = 0.0M;
-                calculationItem.PaidPrincipal = currentCalculationDebit;
+                calculationItem.PaidPrincipal = lastPrincipal + currentCalculationDebit;
                 calculationItem.PaymentRest = Math.Abs(difference);
             }
         }
