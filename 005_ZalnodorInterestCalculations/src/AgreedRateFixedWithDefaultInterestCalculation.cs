@@ -77,11 +77,12 @@ namespace Zalnodor.Interest.Calculations
             DateTime currentDate = calculationItem.StartDate;
 
 
-            // Only the Monthly and Yearly types set a coefficient. For Combined, it stays zero.
+            // Combined uses the monthly coefficient, matching how its intervals are split.
             switch (Configuration.CrossSectionType)
             {
 
                 case CalculationCrossSectionType.Monthly:
+                case CalculationCrossSectionType.Combined:
                     calculationItem.Coefficient = GetMonthlyCoefficient(calculationItem.Rate, calculationItem.Days, calculationItem.StartDate, calculationItem.EndDate);
                     break;
                 case CalculationCrossSectionType.Yearly:
