@@ -277,8 +277,8 @@ namespace Zalnodor.Interest.Calculations
 						else
 						{
 							// The interval is split into the part before the date, a marker row,
-							// and the part from the date on; debit and payment appear on both
-							// parts.
+							// and the part from the date on; debit and payment stay on the first
+							// part only.
 							intervals.Add(new CalculationInterval
 							{
 								Rate = interval.Rate,
@@ -304,8 +304,8 @@ namespace Zalnodor.Interest.Calculations
 								Rate = interval.Rate,
 								From = denomination.Date,
 								To = interval.To,
-								Debit = interval.Debit,
-								Payment = interval.Payment,
+								Debit = null,
+								Payment = null,
 								Denomination = interval.Denomination
 							});
 
