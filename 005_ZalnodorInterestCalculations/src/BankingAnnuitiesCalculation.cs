@@ -113,9 +113,9 @@ namespace Zalnodor.Interest.Calculations
                                 isRecalculation = true;
                             }
 
-                            // Here the grace start date itself is excluded, but the dependent
-                            // branch below includes it.
-                            isGracePeriod = Configuration.StartDateOfGracePeriod.Value.Date < date &&
+                            // Here the grace start date itself is included, as in the dependent
+                            // branch below.
+                            isGracePeriod = Configuration.StartDateOfGracePeriod.Value.Date <= date &&
                                             date <= Configuration.EndDateOfGracePeriod.Value.Date;
                         }
                         else
