@@ -32,7 +32,7 @@ namespace Zalnodor.Interest.Calculations
                     // rate already in force when the period opens is included. For example, with
                     // rows on 1 Jan, 1 Jul and 1 Jan next year, From = 15 Mar and To = 10 Aug give
                     // minDate 1 Jan and maxDate 1 Jul, so two rows are returned.
-                    var minDate = _dbContextLocal.InterestRSRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate);
+                    var minDate = _dbContextLocal.InterestRSRates.Where(x => x.FromDate <= this.Configuration.From).Any() ? _dbContextLocal.InterestRSRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate) : _dbContextLocal.InterestRSRates.Min(x => x.FromDate);
                     // The upper bound is the last change on or before the period end, so rows
                     // dated after To are left out.
                     var maxDate = _dbContextLocal.InterestRSRates.Where(x => x.FromDate <= this.Configuration.To).Max(x => x.FromDate);
@@ -44,37 +44,37 @@ namespace Zalnodor.Interest.Calculations
                 // This branch and the other branches that read Configuration.From and
                 // Configuration.To ignore the from and to arguments.
                 case CalculationRateType.ArticleFourInterestRs:
-                    minDate = _dbContextLocal.ArticleFourInterestRSRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate);
+                    minDate = _dbContextLocal.ArticleFourInterestRSRates.Where(x => x.FromDate <= this.Configuration.From).Any() ? _dbContextLocal.ArticleFourInterestRSRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate) : _dbContextLocal.ArticleFourInterestRSRates.Min(x => x.FromDate);
                     maxDate = _dbContextLocal.ArticleFourInterestRSRates.Where(x => x.FromDate <= this.Configuration.To).Max(x => x.FromDate);
                     rates = _dbContextLocal.ArticleFourInterestRSRates.Where(x => x.FromDate >= minDate && x.FromDate <= maxDate).OrderBy(x => x.FromDate).ToList<Rate>();
                     break;
 
                 case CalculationRateType.ConsumerPriceIndexBg:
-                    minDate = _dbContextLocal.ConsumerPriceIndexBGRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate);
+                    minDate = _dbContextLocal.ConsumerPriceIndexBGRates.Where(x => x.FromDate <= this.Configuration.From).Any() ? _dbContextLocal.ConsumerPriceIndexBGRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate) : _dbContextLocal.ConsumerPriceIndexBGRates.Min(x => x.FromDate);
                     maxDate = _dbContextLocal.ConsumerPriceIndexBGRates.Where(x => x.FromDate <= this.Configuration.To).Max(x => x.FromDate);
                     rates = _dbContextLocal.ConsumerPriceIndexBGRates.Where(x => x.FromDate >= minDate && x.FromDate <= maxDate).OrderBy(x => x.FromDate).ToList<Rate>();
                     break;
 
                 case CalculationRateType.ConsumerPriceIndex:
-                    minDate = _dbContextLocal.ConsumerPriceIndexRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate);
+                    minDate = _dbContextLocal.ConsumerPriceIndexRates.Where(x => x.FromDate <= this.Configuration.From).Any() ? _dbContextLocal.ConsumerPriceIndexRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate) : _dbContextLocal.ConsumerPriceIndexRates.Min(x => x.FromDate);
                     maxDate = _dbContextLocal.ConsumerPriceIndexRates.Where(x => x.FromDate <= this.Configuration.To).Max(x => x.FromDate);
                     rates = _dbContextLocal.ConsumerPriceIndexRates.Where(x => x.FromDate >= minDate && x.FromDate <= maxDate).OrderBy(x => x.FromDate).ToList<Rate>();
                     break;
 
                 case CalculationRateType.ReferenceNbs:
-                    minDate = _dbContextLocal.ReferenceNBSRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate);
+                    minDate = _dbContextLocal.ReferenceNBSRates.Where(x => x.FromDate <= this.Configuration.From).Any() ? _dbContextLocal.ReferenceNBSRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate) : _dbContextLocal.ReferenceNBSRates.Min(x => x.FromDate);
                     maxDate = _dbContextLocal.ReferenceNBSRates.Where(x => x.FromDate <= this.Configuration.To).Max(x => x.FromDate);
                     rates = _dbContextLocal.ReferenceNBSRates.Where(x => x.FromDate >= minDate && x.FromDate <= maxDate).OrderBy(x => x.FromDate).ToList<Rate>();
                     break;
 
                 case CalculationRateType.Eskont:
-                    minDate = _dbContextLocal.EskontRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate);
+                    minDate = _dbContextLocal.EskontRates.Where(x => x.FromDate <= this.Configuration.From).Any() ? _dbContextLocal.EskontRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate) : _dbContextLocal.EskontRates.Min(x => x.FromDate);
                     maxDate = _dbContextLocal.EskontRates.Where(x => x.FromDate <= this.Configuration.To).Max(x => x.FromDate);
                     rates = _dbContextLocal.EskontRates.Where(x => x.FromDate >= minDate && x.FromDate <= maxDate).OrderBy(x => x.FromDate).ToList<Rate>();
                     break;
 
                 case CalculationRateType.Jp:
-                    minDate = _dbContextLocal.JPRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate);
+                    minDate = _dbContextLocal.JPRates.Where(x => x.FromDate <= this.Configuration.From).Any() ? _dbContextLocal.JPRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate) : _dbContextLocal.JPRates.Min(x => x.FromDate);
                     maxDate = _dbContextLocal.JPRates.Where(x => x.FromDate <= this.Configuration.To).Max(x => x.FromDate);
                     rates = _dbContextLocal.JPRates.Where(x => x.FromDate >= minDate && x.FromDate <= maxDate).OrderBy(x => x.FromDate).ToList<Rate>();
                     break;
@@ -97,19 +97,19 @@ namespace Zalnodor.Interest.Calculations
                     break;
 
                 case CalculationRateType.Ecb:
-                    minDate = _dbContextLocal.ECBRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate);
+                    minDate = _dbContextLocal.ECBRates.Where(x => x.FromDate <= this.Configuration.From).Any() ? _dbContextLocal.ECBRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate) : _dbContextLocal.ECBRates.Min(x => x.FromDate);
                     maxDate = _dbContextLocal.ECBRates.Where(x => x.FromDate <= this.Configuration.To).Max(x => x.FromDate);
                     rates = _dbContextLocal.ECBRates.Where(x => x.FromDate >= minDate && x.FromDate <= maxDate).OrderBy(x => x.FromDate).ToList<Rate>();
                     break;
 
                 case CalculationRateType.Usd:
-                    minDate = _dbContextLocal.USDRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate);
+                    minDate = _dbContextLocal.USDRates.Where(x => x.FromDate <= this.Configuration.From).Any() ? _dbContextLocal.USDRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate) : _dbContextLocal.USDRates.Min(x => x.FromDate);
                     maxDate = _dbContextLocal.USDRates.Where(x => x.FromDate <= this.Configuration.To).Max(x => x.FromDate);
                     rates = _dbContextLocal.USDRates.Where(x => x.FromDate >= minDate && x.FromDate <= maxDate).OrderBy(x => x.FromDate).ToList<Rate>();
                     break;
 
                 case CalculationRateType.Chf:
-                    minDate = _dbContextLocal.CHFRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate);
+                    minDate = _dbContextLocal.CHFRates.Where(x => x.FromDate <= this.Configuration.From).Any() ? _dbContextLocal.CHFRates.Where(x => x.FromDate <= this.Configuration.From).Max(x => x.FromDate) : _dbContextLocal.CHFRates.Min(x => x.FromDate);
                     maxDate = _dbContextLocal.CHFRates.Where(x => x.FromDate <= this.Configuration.To).Max(x => x.FromDate);
                     rates = _dbContextLocal.CHFRates.Where(x => x.FromDate >= minDate && x.FromDate <= maxDate).OrderBy(x => x.FromDate).ToList<Rate>();
                     break;
