@@ -180,7 +180,7 @@ namespace Zalnodor.Interest.Calculations
             else
             {
                 calculationItem.Principal = 0.0M;
-                calculationItem.PaidPrincipal = currentDebit;
+                calculationItem.PaidPrincipal = prevPrincipal + currentDebit;
                 calculationItem.PaymentRest = Math.Abs(paymentBalance);
             }
         }
@@ -345,7 +345,7 @@ namespace Zalnodor.Interest.Calculations
                     {
                         // A denomination date inside the interval splits it into three parts: the
                         // days before it, the marker, and the remainder from the denomination
-                        // date. Debit and payment are copied to both real parts.
+                        // date. Debit and payment stay with the first real part only.
                         intervals.Add(new CalculationInterval()
                         {
                             Rate = interval.Rate,
@@ -369,8 +369,8 @@ namespace Zalnodor.Interest.Calculations
                             Rate = interval.Rate,
                             From = denomination.Date,
                             To = interval.To,
-                            Debit = interval.Debit,
-                            Payment = interval.Payment,
+                            Debit = null,
+                            Payment = null,
                             Denomination = interval.Denomination
                         });
                     }
