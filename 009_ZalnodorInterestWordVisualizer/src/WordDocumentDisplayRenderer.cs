@@ -116,8 +116,8 @@ namespace Zalnodor.Interest.WordVisualizer
                                 if (!string.IsNullOrEmpty(sz) && !string.IsNullOrEmpty(color))
                                 {
                                     sb.Append("border-" + reader.Name.ToLower().Replace("w:", "") + ": ");
-                                    int width = int.Parse(sz) / 8;
-                                    sz = width + "pt ";
+                                    double width = int.Parse(sz) / 8.0;
+                                    sz = width.ToString(CultureInfo.InvariantCulture) + "pt ";
                                     sb.Append(sz);
                                     sb.Append("solid ");
                                     if (color == "auto")
@@ -226,7 +226,7 @@ namespace Zalnodor.Interest.WordVisualizer
                                             break;
 
                                         case "dxa":
-                                            int w = int.Parse(width) * 20 * 6 / 8;
+                                            int w = int.Parse(width) * 8 / 6 / 20;
                                             width = w + "px";
                                             sb.Append("width: " + width + ";");
                                             break;
@@ -414,7 +414,7 @@ namespace Zalnodor.Interest.WordVisualizer
                         textWriter.WriteLine("<br />");
                     }
 
-                    textWriter.Write(String.Format("<span class=\"{0}\" style=\"{1}\">", HtmlEncode(run.CssClass), HtmlEncode(run.CssStyles ?? "")));
+                    textWriter.Write(String.Format("<span class=\"{0}\" style=\"{1}\">", HtmlEncode(run.CssStyles ?? ""), HtmlEncode(run.CssClass)));
 
                     if (run.RunType == "hyperlink")
                     {
