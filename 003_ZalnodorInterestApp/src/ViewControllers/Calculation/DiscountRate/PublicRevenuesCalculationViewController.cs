@@ -46,6 +46,11 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         private int _currentPageIndex = -1;
         private int _defaultPageIndex = 0;
 
+        /// <summary>
+        /// Set when the last call to Calculate ended in an error.
+        /// </summary>
+        private bool _calculationFailed;
+
         public PublicRevenuesCalculationViewController(ICalculationView view)
             : base(view)
         {
@@ -311,6 +316,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         protected override void Calculate()
         {
             base.Calculate();
+            _calculationFailed = false;
 
             try
             {
@@ -409,6 +415,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                 // Any exception during the calculation is logged to the debug output and shown to
                 // the user as a generic error. It is not rethrown.
                 Debug.WriteLine(ex.Message);
+                _calculationFailed = true;
                 View.ShowErrorMessage(Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
         }
@@ -427,9 +434,11 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         {
             this.BaseStepThreeViewController.Model.CalculationItems.Clear();
             // The result is recalculated before saving, so the stored configuration matches the
-            // current inputs of steps one and two. If Calculate fails or finds no dated entries,
-            // it still returns, and the save below goes ahead with that configuration.
+            // current inputs of steps one and two. If Calculate fails, nothing is saved; if it
+            // finds no dated entries, the save below goes ahead with that configuration.
             Calculate();
+            if (_calculationFailed)
+                return;
             try
             {
                 CalculationConfiguration.AuthorizedPerson = this.BaseStepThreeViewController.Model.AuthorizedPerson;
