@@ -51,7 +51,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Archive
         {
             archivedCalculationDataBindingSource.DataSource = this.Model.ArchivedCalculationsData;
             headingViewModelBindingSource.DataSource = this.Model.HeadingSettings;
-            reportViewer1.Refresh();
+            reportViewer1.RefreshReport();
         }
     }
 }

@@ -133,7 +133,7 @@ namespace Zalnodor.Interest.App.Views.Calculation.BaseStepThree
             this.CalculationItemViewModelBindingSource.DataSource = this.Model.BaseStepThreeViewModel.CalculationItems;
 
             this.BaseStepThreeViewModelListBindingSource.DataSource = this.Model.BaseStepThreeViewModel;
-            this.reportViewer1.Refresh();
+            this.reportViewer1.RefreshReport();
         }
 
         /// <summary>
