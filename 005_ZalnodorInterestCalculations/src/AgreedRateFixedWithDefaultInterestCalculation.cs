@@ -369,7 +369,7 @@ namespace Zalnodor.Interest.Calculations
                             // Splits around a redenomination inside the interval. The first part
                             // ends the day before the date, then a marker with To null carries the
                             // divisor, then the rest runs from the date to the original end with
-                            // the same debit and payment.
+                            // no debit or payment, which stay with the first part.
                             newIntervals.Add(new CalculationInterval()
                             {
                                 Rate = interval.Rate,
@@ -394,8 +394,8 @@ namespace Zalnodor.Interest.Calculations
                                 Rate = interval.Rate,
                                 From = denomination.Date,
                                 To = interval.To,
-                                Debit = interval.Debit,
-                                Payment = interval.Payment,
+                                Debit = null,
+                                Payment = null,
                                 Denomination = interval.Denomination
                             });
                         }

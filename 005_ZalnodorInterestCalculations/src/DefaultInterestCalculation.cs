@@ -385,7 +385,8 @@ namespace Zalnodor.Interest.Calculations
                         else
                         {
                             // A denomination date inside the interval splits it into a part before
-                            // the date, the marker, and a part from the date to the original end.
+                            // the date, the marker, and a part from the date to the original end;
+                            // debit and payment stay with the first part.
                             intervals.Add(new CalculationInterval
                             {
                                 Rate = interval.Rate,
@@ -409,8 +410,8 @@ namespace Zalnodor.Interest.Calculations
                                 Rate = interval.Rate,
                                 From = d.Date,
                                 To = interval.To,
-                                Debit = interval.Debit,
-                                Payment = interval.Payment,
+                                Debit = null,
+                                Payment = null,
                                 Denomination = interval.Denomination
                             });
                         }
