@@ -152,7 +152,7 @@ namespace Zalnodor.Interest.Calculations
 			else
 			{
 				calculationItem.Principal = 0;
-				calculationItem.PaidPrincipal = debit;
+				calculationItem.PaidPrincipal = lastPrincipal + debit;
 				calculationItem.PaymentRest = Math.Abs(rest);
 			}
 		}

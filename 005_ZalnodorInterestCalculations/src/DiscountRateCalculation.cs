@@ -126,7 +126,7 @@ namespace Zalnodor.Interest.Calculations
             else
             {
                 calculationItem.Principal = 0.0m;
-                calculationItem.PaidPrincipal = debit;
+                calculationItem.PaidPrincipal = previousPrincipal + debit;
                 calculationItem.PaymentRest = Math.Abs(tempPrincipal);
             }
         }

@@ -215,7 +215,7 @@ namespace Zalnodor.Interest.Calculations
             {
                 calculationItem.Principal = 0.0M;
 
-                calculationItem.PaidPrincipal = debit;
+                calculationItem.PaidPrincipal = prevPrincipal + debit;
                 // Overpayment is kept as a positive amount and subtracted from the next item's
                 // principal.
                 calculationItem.PaymentRest = Math.Abs(tmpPrincipal);
