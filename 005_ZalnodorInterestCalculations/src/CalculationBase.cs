@@ -161,7 +161,7 @@ namespace Zalnodor.Interest.Calculations
                         Configuration.MyRateType = existRate.Type;
                         // User rate values use Date rather than FromDate, but the bounds follow
                         // the same in-force-at-start rule as the tables above.
-                        minDate = existRate.Values.Where(x => x.Date <= Configuration.From).Max(x => x.Date);
+                        minDate = existRate.Values.Where(x => x.Date <= Configuration.From).Any() ? existRate.Values.Where(x => x.Date <= Configuration.From).Max(x => x.Date) : existRate.Values.Min(x => x.Date);
                         maxDate = existRate.Values.Where(x => x.Date <= Configuration.To).Max(x => x.Date);
                         // The bounds are compared by calendar day only, so a value stamped later
                         // in the same day as a bound is still included. Each value is turned into
