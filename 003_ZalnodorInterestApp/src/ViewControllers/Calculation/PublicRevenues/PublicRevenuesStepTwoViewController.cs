@@ -135,9 +135,9 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.PublicRevenues
 
         public void SetVisibilityRepaymentMethod()
         {
-            // Only the first payment's date is checked. Payments must not be null here, unlike in
+            // Only the first payment's date is checked. Payments may be null, as in
             // GetCalculationsMinDate.
-            if (Model.BaseStepOneViewModel.Payments.Count > 0 && Model.BaseStepOneViewModel.Payments.FirstOrDefault().Date.HasValue)
+            if (Model.BaseStepOneViewModel.Payments != null && Model.BaseStepOneViewModel.Payments.Count > 0 && Model.BaseStepOneViewModel.Payments.FirstOrDefault().Date.HasValue)
                 Model.IsRepaymentMethodVisible = true;
             else
                 Model.IsRepaymentMethodVisible = false;
