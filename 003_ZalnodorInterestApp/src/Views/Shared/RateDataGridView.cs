@@ -211,7 +211,7 @@ namespace Zalnodor.Interest.App.Views.Shared
                 (Columns["OneMonthRate"] != null && CurrentCell.ColumnIndex == Columns["OneMonthRate"].Index) ||
                 (Columns["ThreeMonthsRate"] != null && CurrentCell.ColumnIndex == Columns["ThreeMonthsRate"].Index) ||
                 (Columns["SixMonthsRate"] != null && CurrentCell.ColumnIndex == Columns["SixMonthsRate"].Index)) &&
-                IsValidAmountCell(CurrentCell.FormattedValue))
+                IsValidAmountCell(CurrentCell.EditedFormattedValue))
             {
                 var rowIndex = CurrentCell.RowIndex;
                 if (rowIndex == this.RowCount - 1)
