@@ -340,6 +340,26 @@ namespace Zalnodor.Interest.Tests
         }
 
         [Fact]
+        public void BankingAnnuitiesWithOwnRatesRepayNoPrincipalFromTheGraceStartDate()
+        {
+            var calculation = new BankingAnnuitiesCalculation
+            {
+                Configuration = new BankingAnnuitiesCalculationConfiguration
+                {
+                    CreditAmount = 1200m, RepaymentCreditInMonths = 6, CreditStartDate = Day(2020, 1, 15), StartDateOfCreditRepayment = Day(2020, 1, 15),
+                    FirstAnuityRepaymentDate = Day(2020, 2, 15), Method = CalculationMethod.Compound, CalculationCalendarMethod = CalculationMode.English,
+                    RateMode = RateMode.Independet, AnnualInterestRatesIndependent = { new Rate { FromDate = Day(2020, 1, 15), Value = 6m } },
+                    UseGracePeriod = true, StartDateOfGracePeriod = Day(2020, 3, 15), DurationOfGracePeriod = 1
+                }
+            };
+
+            calculation.Calculate();
+
+            // The repayments on the grace start date and on its end date pay interest only.
+            Assert.Equal(new[] { 2, 3 }, calculation.Items.Where(x => x.Period > 0 && x.PrincipalPayments == 0m).Select(x => x.Period));
+        }
+
+        [Fact]
         public void BankingAnnuitiesCountsTheDaysOfARowAcrossTheYearEnd()
         {
             Seed(new LiborCHFRateLocal { FromDate = Day(2024, 12, 1), OneMonthRate = 0m });

@@ -62,6 +62,21 @@ namespace Zalnodor.Interest.Tests
         }
 
         [Fact]
+        public void RunFormattingCellWidthAndThinBorderAreRendered()
+        {
+            var (html, _) = Render(
+                new Paragraph(new Run(new RunProperties(new RunStyle { Val = "Naglasak" }, new Bold()), new Text("Ukupno"))),
+                new Table(new TableRow(new TableCell(
+                    new TableCellProperties(new TableCellWidth { Width = "2880", Type = TableWidthUnitValues.Dxa },
+                        new TableCellBorders(new TopBorder { Val = BorderValues.Single, Size = 4, Color = "auto" })),
+                    Para("Iznos")))));
+
+            Assert.Contains("<span class=\"Naglasak\" style=\"font-weight: bold;\">Ukupno</span>", html);
+            Assert.Contains("width: 192px;", html);
+            Assert.Contains("border-top: 0.5pt solid #000000", html);
+        }
+
+        [Fact]
         public void BookmarkedParagraphGetsItsIdAndIsListed()
         {
             var (html, renderer) = Render(Para("Pomoc", new BookmarkStart { Id = "0", Name = "Uvod" }));
