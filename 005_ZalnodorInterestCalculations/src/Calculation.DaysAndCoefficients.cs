@@ -4,8 +4,6 @@ namespace Zalnodor.Interest.Calculations
 {
     using Model.Calculations;
 
-    using System;
-
 
     public abstract partial class Calculation<T> where T : CalculationConfiguration
     {
