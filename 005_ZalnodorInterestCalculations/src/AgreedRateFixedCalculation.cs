@@ -208,7 +208,7 @@ namespace Zalnodor.Interest.Calculations
 
             // Rounded to 10 decimals before interest is derived, so every later sum uses the
             // rounded value.
-            calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, 10);
+            calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, CoefficientMaxNumberOfDecimals);
         }
 
         /// <summary>
@@ -227,13 +227,13 @@ namespace Zalnodor.Interest.Calculations
                     // Compound accrues on principal plus interest already accrued. Example: 1000
                     // principal, 50 interest, coefficient 0.01 gives 10.50.
                     calculationItem.AccruedInterest = (lastPrincipal + lastTotalInterest) * calculationItem.Coefficient;
-                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, 2);
+                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, NumberOfDecimals);
                     break;
                 case CalculationMethod.Advance:
                     break;
                 case CalculationMethod.Simple:
                     calculationItem.AccruedInterest = lastPrincipal * calculationItem.Coefficient;
-                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, 2);
+                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, NumberOfDecimals);
                     break;
             }
 

@@ -91,7 +91,7 @@ namespace Zalnodor.Interest.Calculations
             }
             // The coefficient keeps 10 decimals so that rounding to cents happens once, on the
             // amount.
-            calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, 10);
+            calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, CoefficientMaxNumberOfDecimals);
         }
 
 

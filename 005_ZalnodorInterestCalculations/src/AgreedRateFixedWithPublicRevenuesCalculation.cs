@@ -109,7 +109,7 @@ namespace Zalnodor.Interest.Calculations
             // Rounding to 10 places keeps the coefficient stable before it multiplies money
             // amounts. Proportional leaves the coefficient at 0, so no interest accrues under that
             // method.
-            calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, 10);
+            calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, CoefficientMaxNumberOfDecimals);
         }
 
         /// <summary>
@@ -182,14 +182,14 @@ namespace Zalnodor.Interest.Calculations
                 case CalculationMethod.Compound:
                     // Обрачунату камату заокружите на две децимале
                     calculationItem.AccruedInterest = (principal + totalInterest) * calculationItem.Coefficient;
-                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, 2);
+                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, NumberOfDecimals);
                     break;
                 case CalculationMethod.Proportional:
                     break;
                 case CalculationMethod.Simple:
                     // Обрачунату камату заокружите на две децимале
                     calculationItem.AccruedInterest = principal * calculationItem.Coefficient;
-                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, 2);
+                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, NumberOfDecimals);
                     break;
             }
 

@@ -105,7 +105,7 @@ namespace Zalnodor.Interest.Calculations
 
 			// The coefficient is rounded to 10 places before interest is calculated, and interest
 			// is rounded to 2 places.
-			calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, 10);
+			calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, CoefficientMaxNumberOfDecimals);
 		}
 
 		protected override void CalculateInterest(CalculationItem calculationItem)

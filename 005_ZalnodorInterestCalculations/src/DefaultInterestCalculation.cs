@@ -103,7 +103,7 @@ namespace Zalnodor.Interest.Calculations
                         break;
                 }
                 // moramo da zaokruzimo na  10 decimala
-                calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, 10);
+                calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, CoefficientMaxNumberOfDecimals);
             }
         }
 
@@ -161,7 +161,7 @@ namespace Zalnodor.Interest.Calculations
                 case CalculationMethod.LinearAccruedInterest:
                     calculationItem.AccruedInterest = (previousPrincipal + previousTotalInterest)*
                                                       calculationItem.Coefficient;
-                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, 2);
+                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, NumberOfDecimals);
                     break;
                 // The compound method leaves AccruedInterest as it was, so the total only carries
                 // the previous interest forward.
@@ -170,7 +170,7 @@ namespace Zalnodor.Interest.Calculations
                 // Overdraft accrues on principal only, ignoring interest accrued so far.
                 case CalculationMethod.OverdraftInterestRates:
                     calculationItem.AccruedInterest = previousPrincipal*calculationItem.Coefficient;
-                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, 2);
+                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, NumberOfDecimals);
                     break;
                 default:
                     break;

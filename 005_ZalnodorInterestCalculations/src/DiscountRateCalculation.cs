@@ -74,7 +74,7 @@ namespace Zalnodor.Interest.Calculations
                 default:
                     break;
             }
-            calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, 10);
+            calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, CoefficientMaxNumberOfDecimals);
         }
 
         /// <summary>
@@ -92,13 +92,13 @@ namespace Zalnodor.Interest.Calculations
                 case CalculationMethod.LinearAccruedInterest:
                     calculationItem.AccruedInterest = (previousPrincipal + previousTotalInterest) *
                                                       calculationItem.Coefficient;
-                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, 2);
+                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, NumberOfDecimals);
                     break;
                 case CalculationMethod.CompoundInterest:
                     break;
                 case CalculationMethod.OverdraftInterestRates:
                     calculationItem.AccruedInterest = previousPrincipal * calculationItem.Coefficient;
-                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, 2);
+                    calculationItem.AccruedInterest = Math.Round(calculationItem.AccruedInterest, NumberOfDecimals);
                     break;
                 default:
                     break;

@@ -152,7 +152,7 @@ namespace Zalnodor.Interest.Calculations
                     break;
             }
 
-            calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, 10);
+            calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, CoefficientMaxNumberOfDecimals);
         }
 
         /// <summary>

@@ -79,7 +79,7 @@ namespace Zalnodor.Interest.Calculations
                     break;
             }
 
-            calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, 10);
+            calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, CoefficientMaxNumberOfDecimals);
         }
 
         protected override void CalculateInterest(CalculationItem calculationItem)

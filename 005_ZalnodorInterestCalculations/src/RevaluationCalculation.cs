@@ -113,7 +113,7 @@ namespace Zalnodor.Interest.Calculations
             }
             // Rounding to 10 places fixes the coefficient before it multiplies money amounts. This
             // keeps interest reproducible across both methods.
-            calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, 10);
+            calculationItem.Coefficient = Math.Round(calculationItem.Coefficient, CoefficientMaxNumberOfDecimals);
         }
 
         /// <summary>
