@@ -70,11 +70,11 @@ namespace Zalnodor.Interest.Calculations
 
 			int totalDaysInMonth = GetTotalDaysInMonth(calculationItem.StartDate.Year, calculationItem.StartDate.Month);
 
-			DateTime baseDate = new DateTime(1994, 1, 1);
-			DateTime previousBaseDate = new DateTime(1994, 1, 23);
+			DateTime janFirst1994 = new DateTime(1994, 1, 1);
+			DateTime janTwentyThird1994 = new DateTime(1994, 1, 23);
 			// Items lying wholly within 1 to 23 January 1994 use 23 as the month length, so a
 			// 23-day item in that span gets a full month's rate.
-			if (calculationItem.StartDate >= baseDate && calculationItem.EndDate <= previousBaseDate)
+			if (calculationItem.StartDate >= janFirst1994 && calculationItem.EndDate <= janTwentyThird1994)
 			{
 				totalDaysInMonth = 23;
 			}

@@ -68,7 +68,7 @@ namespace Zalnodor.Interest.Calculations
             decimal rate;
             bool isRecalculation;
             bool isGracePeriod;
-            DateTime? previousStartDateOfGracePeriod;
+            DateTime? previousRateFromDate;
             switch (Configuration.RateMode)
             {
                 case RateMode.Independet:
@@ -77,7 +77,7 @@ namespace Zalnodor.Interest.Calculations
                     date = Configuration.FirstAnuityRepaymentDate;
 
                     rate = 0.0m;
-                    previousStartDateOfGracePeriod = null;
+                    previousRateFromDate = null;
                     isGracePeriod = false;
                     isRecalculation = false;
                     for (; date <= Configuration.EndDateOfCreditRepayment; date = AddMonthsToInterval(date))
@@ -90,10 +90,10 @@ namespace Zalnodor.Interest.Calculations
                             rate = Configuration.AnnualInterestRatesIndependent.First(x => x.FromDate == maxDate).Value;
                             // A recalculation is flagged only when the rate entry in force
                             // changes, which includes the first interval that has a rate.
-                            if (previousStartDateOfGracePeriod == null || previousStartDateOfGracePeriod != maxDate)
+                            if (previousRateFromDate == null || previousRateFromDate != maxDate)
                             {
                                 isRecalculation = true;
-                                previousStartDateOfGracePeriod = maxDate;
+                                previousRateFromDate = maxDate;
                             }
                         }
                         else
@@ -197,54 +197,54 @@ namespace Zalnodor.Interest.Calculations
 
                                 }
 
-                                decimal one3Dec6MonthRate = 0.0m;
+                                decimal referenceRate = 0.0m;
                                 switch (Configuration.SelectedMonthDepended)
                                 {
                                     case Months.OneMonth:
 
                                         if (Configuration.IsReductedFixedPartForNegativeRates)
                                         {
-                                            one3Dec6MonthRate = rates.First(x => x.FromDate == maxDate).OneMonthRate;
+                                            referenceRate = rates.First(x => x.FromDate == maxDate).OneMonthRate;
                                         }
                                         else
                                         {
                                             if (rates.First(x => x.FromDate == maxDate).OneMonthRate < 0)
-                                                one3Dec6MonthRate = 0.0m;
+                                                referenceRate = 0.0m;
                                             else
-                                                one3Dec6MonthRate = rates.First(x => x.FromDate == maxDate).OneMonthRate;
+                                                referenceRate = rates.First(x => x.FromDate == maxDate).OneMonthRate;
                                         }
                                         break;
                                     case Months.ThreeMonth:
                                         if (Configuration.IsReductedFixedPartForNegativeRates)
                                         {
-                                            one3Dec6MonthRate = rates.First(x => x.FromDate == maxDate).ThreeMonthsRate;
+                                            referenceRate = rates.First(x => x.FromDate == maxDate).ThreeMonthsRate;
                                         }
                                         else
                                         {
                                             if (rates.First(x => x.FromDate == maxDate).ThreeMonthsRate < 0)
-                                                one3Dec6MonthRate = 0.0m;
+                                                referenceRate = 0.0m;
                                             else
-                                                one3Dec6MonthRate = rates.First(x => x.FromDate == maxDate).ThreeMonthsRate;
+                                                referenceRate = rates.First(x => x.FromDate == maxDate).ThreeMonthsRate;
                                         }
                                         break;
                                     case Months.SixMonths:
 
                                         if (Configuration.IsReductedFixedPartForNegativeRates)
                                         {
-                                            one3Dec6MonthRate = rates.First(x => x.FromDate == maxDate).SixMonthsRate;
+                                            referenceRate = rates.First(x => x.FromDate == maxDate).SixMonthsRate;
                                         }
                                         else
                                         {
                                             if (rates.First(x => x.FromDate == maxDate).SixMonthsRate < 0)
-                                                one3Dec6MonthRate = 0.0m;
+                                                referenceRate = 0.0m;
                                             else
-                                                one3Dec6MonthRate = rates.First(x => x.FromDate == maxDate).SixMonthsRate;
+                                                referenceRate = rates.First(x => x.FromDate == maxDate).SixMonthsRate;
                                         }
                                         break;
 
                                 }
 
-                                rate += one3Dec6MonthRate;
+                                rate += referenceRate;
                             }
 
                             rateDate = AddMonthsToIntervalForConvergementDate(rateDate, startRangeRecalculate);
@@ -305,8 +305,7 @@ namespace Zalnodor.Interest.Calculations
                     // 10 Mar to 25 Mar gives 15.
                     if (intervalStartDate.Year == deliveryDate.Year && intervalStartDate.Month == deliveryDate.Month)
                     {
-                        var dd = (deliveryDate - intervalStartDate).Days;
-                        days = dd;
+                        days = (deliveryDate - intervalStartDate).Days;
                     }
                     else
                     {
@@ -371,9 +370,9 @@ namespace Zalnodor.Interest.Calculations
             if (istart < lastDate)
             {
 
-                var lastMonths = (lastDate - istart).Days;
+                var remainingDays = (lastDate - istart).Days;
 
-                cnt = cnt + lastMonths;
+                cnt = cnt + remainingDays;
             }
 
             return cnt;
@@ -631,8 +630,8 @@ namespace Zalnodor.Interest.Calculations
                 // This is the annuity formula P*q^n*(q-1)/(q^n-1). For example 10000 at q = 1.005
                 // over 12 months gives 860.66. It goes through double, so very small or large
                 // values lose decimal precision.
-                var lastBalance = calculationItem.CreditAtPeriodStart * (decimal)Math.Pow((double)first, (double)power) * (first - 1.0m) / ((decimal)Math.Pow((double)first, (double)power) - 1.0m);
-                calculationItem.Annuity = decimal.Round(lastBalance, NumberOfDecimals);
+                var annuity = calculationItem.CreditAtPeriodStart * (decimal)Math.Pow((double)first, (double)power) * (first - 1.0m) / ((decimal)Math.Pow((double)first, (double)power) - 1.0m);
+                calculationItem.Annuity = decimal.Round(annuity, NumberOfDecimals);
             }
         }
 
