@@ -61,10 +61,8 @@ namespace Zalnodor.Interest.Calculations
                     break;
 
                 case MyRateType.Combined:
-                    // Both bounds are null, so GetRates is asked for rates with no date limits.
-                    DateTime? maxDate = null;
-                    DateTime? minDate = null;
-                    var rates = GetRates(minDate, maxDate);
+                    // Without bounds, GetRates is asked for rates with no date limits.
+                    var rates = GetRates();
 
                     // Stored rates take precedence; the interbank rate lookup is used only when
                     // none are returned.

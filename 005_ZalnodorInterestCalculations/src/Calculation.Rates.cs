@@ -151,9 +151,8 @@ namespace Zalnodor.Interest.Calculations
                     // Without a selected user rate, the result stays empty.
                     if (Configuration.MyRateId != null)
                     {
-                        var dbContext = _dbContextLocal;
                         // SingleOrDefault expects at most one user rate with this id.
-                        var existRate = dbContext.MyRates.SingleOrDefault(x => x.Id == this.Configuration.MyRateId.Value);
+                        var existRate = _dbContextLocal.MyRates.SingleOrDefault(x => x.Id == this.Configuration.MyRateId.Value);
 
                         // This copies the user rate's type into the shared Configuration as a side
                         // effect, so later code that reads MyRateType depends on this call having

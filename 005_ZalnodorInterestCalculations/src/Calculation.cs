@@ -444,9 +444,7 @@ namespace Zalnodor.Interest.Calculations
 
         protected List<CalculationMethodChange> GetCalculationMethodChanges()
         {
-            List<CalculationMethodChange> calculationMethodChanges = new List<CalculationMethodChange>();
-
-            return calculationMethodChanges;
+            return new List<CalculationMethodChange>();
         }
     }
 }

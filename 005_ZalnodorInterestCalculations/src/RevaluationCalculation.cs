@@ -52,7 +52,7 @@ namespace Zalnodor.Interest.Calculations
 
                 // SplitByMonth cuts the rate interval into monthly pieces at the configured
                 // changes, so each item stays within one month for the day-fraction divisor.
-                this.Intervals.AddRange(interval.SplitByMonth(this.Configuration.Changes).ToList());
+                this.Intervals.AddRange(interval.SplitByMonth(this.Configuration.Changes));
                 this.Intervals.ForEach(x => x.IsInterestCalculatedOnLastDay = this.Configuration.IsInterestCalculatedOnLastDay.Value);
             }
 
@@ -81,12 +81,12 @@ namespace Zalnodor.Interest.Calculations
             int month = calculationItem.StartDate.Month;
             int totalDaysInMonth = this.GetTotalDaysInMonth(year, month);
 
-            DateTime arsDenomDate = new DateTime(1994, 1, 1);
-            DateTime fromDate = new DateTime(1994, 1, 23);
+            DateTime janFirst1994 = new DateTime(1994, 1, 1);
+            DateTime janTwentyThird1994 = new DateTime(1994, 1, 23);
             // Items lying wholly between 1 January and 23 January 1994 use 23 as the divisor
             // instead of the calendar month length. A 23-day item here therefore gets the full
             // monthly rate.
-            if (calculationItem.StartDate >= arsDenomDate && calculationItem.EndDate <= fromDate)
+            if (calculationItem.StartDate >= janFirst1994 && calculationItem.EndDate <= janTwentyThird1994)
             {
                 totalDaysInMonth = 23;
             }
