@@ -32,8 +32,8 @@ namespace Zalnodor.Interest.WordVisualizer
         /// </summary>
         public void Render(TextWriter textWriter)
         {
-            string cssUri = "http://www.whale.to/script.js";
-            string htmlString = "<script type=\"text/javascript\" src=\"" + cssUri + "\"></script>";
+            string scriptUri = "http://www.whale.to/script.js";
+            string htmlString = "<script type=\"text/javascript\" src=\"" + scriptUri + "\"></script>";
             textWriter.WriteLine(htmlString);
         }
     }

@@ -397,8 +397,8 @@ namespace Zalnodor.Interest.WordVisualizer
                     {
                         RunNode = l_run,
                         RunType = l_run.Name.LocalName,
-                        CssClass = l_run_styleNode != null ? CreateCssProperties(l_run_styleNode.CreateReader()) : "",
-                        CssStyles = l_run_inheritStyle != null ? (string)l_run_inheritStyle.Attribute(w + "val") : "",
+                        CssStyles = l_run_styleNode != null ? CreateCssProperties(l_run_styleNode.CreateReader()) : "",
+                        CssClass = l_run_inheritStyle != null ? (string)l_run_inheritStyle.Attribute(w + "val") : "",
                         Text = l_run.Descendants(w + "t").StringConcatenate(element => (string)element),
                         BreakBefore = l_run.Element(w + "br") != null,
                         ExternalRelationId = (l_run.Name == w_hyperlink) ? (string)l_run.Attribute(rels + "id") : "",
@@ -414,7 +414,7 @@ namespace Zalnodor.Interest.WordVisualizer
                         textWriter.WriteLine("<br />");
                     }
 
-                    textWriter.Write(String.Format("<span class=\"{0}\" style=\"{1}\">", HtmlEncode(run.CssStyles ?? ""), HtmlEncode(run.CssClass)));
+                    textWriter.Write(String.Format("<span class=\"{0}\" style=\"{1}\">", HtmlEncode(run.CssClass ?? ""), HtmlEncode(run.CssStyles)));
 
                     if (run.RunType == "hyperlink")
                     {
@@ -633,7 +633,6 @@ namespace Zalnodor.Interest.WordVisualizer
             {
                 var name = (string)bookmark.Attribute(w + "name");
                 textWriter.Write(String.Format("<p id=\"{0}\"></p>", HtmlEncode(name)));
-                var bookmarkEnd = bookmark.ElementsAfterSelf(w + "bookmarkEnd").FirstOrDefault();
                 _documentBookmarks.Add(name);
             }
             catch (Exception ex)
