@@ -26,8 +26,8 @@ namespace Zalnodor.Interest.App.ViewControllers.Settings
         {
             base.initHandlers();
 
-            View.ОnAutomaticUpdatesEnabled += View_OnAutomaticUpdatesEnabled;
-            View.ОnAutomaticUpdatesDisabled += View_OnAutomaticUpdatesDisabled;
+            View.OnAutomaticUpdatesEnabled += View_OnAutomaticUpdatesEnabled;
+            View.OnAutomaticUpdatesDisabled += View_OnAutomaticUpdatesDisabled;
         }
 
         private void View_OnAutomaticUpdatesEnabled(object sender, ViewEventArgs e)

@@ -12,8 +12,8 @@ namespace Zalnodor.Interest.App.Views.Settings
     /// </summary>
     public class UpdatesView : UpdatesViewUC, IUpdatesView
     {
-        public event ViewEventHandler ОnAutomaticUpdatesEnabled;
-        public event ViewEventHandler ОnAutomaticUpdatesDisabled;
+        public event ViewEventHandler OnAutomaticUpdatesEnabled;
+        public event ViewEventHandler OnAutomaticUpdatesDisabled;
 
         private CheckBox checkBoxAutomaticUpdates = new CheckBox
         {
@@ -42,7 +42,7 @@ namespace Zalnodor.Interest.App.Views.Settings
 
         private void checkBoxAutomaticUpdates_Click(object sender, EventArgs e)
         {
-            var handler = checkBoxAutomaticUpdates.Checked ? ОnAutomaticUpdatesEnabled : ОnAutomaticUpdatesDisabled;
+            var handler = checkBoxAutomaticUpdates.Checked ? OnAutomaticUpdatesEnabled : OnAutomaticUpdatesDisabled;
             if (handler != null) handler(this, new ViewEventArgs());
         }
     }

@@ -6,11 +6,7 @@ namespace Zalnodor.Interest.App.Interfaces.Views.Settings
 {
     public interface IUpdatesView : IView<UpdatesViewModel>
     {
-        /// <summary>
-        /// Both event names begin with a Cyrillic capital O, so a subscriber typing a Latin O will
-        /// not match them.
-        /// </summary>
-        event ViewEventHandler ОnAutomaticUpdatesEnabled;
-        event ViewEventHandler ОnAutomaticUpdatesDisabled;
+        event ViewEventHandler OnAutomaticUpdatesEnabled;
+        event ViewEventHandler OnAutomaticUpdatesDisabled;
     }
 }
