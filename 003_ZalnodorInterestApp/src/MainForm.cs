@@ -21,7 +21,7 @@ namespace Zalnodor.Interest.App
             this.InitializeComponent();
             // Double buffering reduces flicker while views are swapped in the content panel.
             this.DoubleBuffered = true;
-            this.mainMenuView.OnMenuItemSelected += this.mainMenuView2_OnMenuItemSelected;
+            this.mainMenuView.OnMenuItemSelected += this.mainMenuView_OnMenuItemSelected;
             // Overrides the placeholder title set by the designer.
             this.Text = "Profi Obračun Kamata V6";
             // Overrides the header colour set in the designer, so the shared Colors resource
@@ -112,7 +112,7 @@ namespace Zalnodor.Interest.App
         /// menu type with no case here, CalculationType3 included, is ignored. Each event is raised
         /// only if something has subscribed to it.
         /// </summary>
-        private void mainMenuView2_OnMenuItemSelected(object sender, ViewEventArgs e)
+        private void mainMenuView_OnMenuItemSelected(object sender, ViewEventArgs e)
         {
             MainMenuItemViewModel selectedMenuItem = (MainMenuItemViewModel)e.Arguments[0];
             // The Type value is cast to MainMenuItemType, so the numbers stored on menu items must

@@ -420,14 +420,14 @@ namespace Zalnodor.Interest.App.ViewControllers
                 // The fields keep only the last window opened. Earlier windows stay open
                 // independently.
                 this.LetterReportView = new LetterReportView();
-                var lrvm = new LetterReportViewModel();
-                lrvm.TotalDebit = item.Value.TotalDebt;
-                lrvm.DebitorFromCalculation = new PersonViewModel() 
+                var letterReportViewModel = new LetterReportViewModel();
+                letterReportViewModel.TotalDebit = item.Value.TotalDebt;
+                letterReportViewModel.DebitorFromCalculation = new PersonViewModel() 
                     { Name = item.Key.Debitor.Name, Email = item.Key.Debitor.Email, Adress = item.Key.Debitor.Adress, Rest = item.Key.Debitor.Rest, Telephone = item.Key.Debitor.Telephone };
-                lrvm.CreditorFromCalculation = new PersonViewModel()
+                letterReportViewModel.CreditorFromCalculation = new PersonViewModel()
                     { Name = item.Key.Creditor.Name, Email = item.Key.Creditor.Email, Adress = item.Key.Creditor.Adress, Telephone = item.Key.Creditor.Telephone, Rest = item.Key.Creditor.Rest };
 
-                this.LetterReportViewController = new LetterReportViewController(this.LetterReportView, lrvm);
+                this.LetterReportViewController = new LetterReportViewController(this.LetterReportView, letterReportViewModel);
                 this.LetterReportView.Show();
                 this.LetterReportViewController.View.RefreshUI();
             }
@@ -443,8 +443,8 @@ namespace Zalnodor.Interest.App.ViewControllers
             {
                 this.CalculationReportView = new CalculationReportView();
                 var configuration = item.Key;
-                var reportProcessable = Helpers.ReportsHelper.Instance.PrepareCalculationReport<CalculationConfiguration>(configuration);
-                this.CalculationReportViewController = new CalculationReportViewController(this.CalculationReportView, reportProcessable);
+                var reportViewModel = Helpers.ReportsHelper.Instance.PrepareCalculationReport<CalculationConfiguration>(configuration);
+                this.CalculationReportViewController = new CalculationReportViewController(this.CalculationReportView, reportViewModel);
                 this.CalculationReportView.Show();
                 this.CalculationReportViewController.View.RefreshUI();
             }
@@ -456,10 +456,10 @@ namespace Zalnodor.Interest.App.ViewControllers
         /// </summary>
         private void View_OnButtonDebitorsListPrintClicked(object sender, ViewEventArgs e)
         {
-            var drlvm = new DebitorsListReportViewModel();
-            drlvm.ArchivedCalculationsData = this.Model.ArchivedCalculationsData.Where(a => a.Delete).ToList();
+            var debitorsListReportViewModel = new DebitorsListReportViewModel();
+            debitorsListReportViewModel.ArchivedCalculationsData = this.Model.ArchivedCalculationsData.Where(a => a.Delete).ToList();
             this.DebitorsListReportView = new DebitorsListReportView();
-            this.DebitorsListReportViewController = new DebitorsListReportViewController(this.DebitorsListReportView, drlvm);
+            this.DebitorsListReportViewController = new DebitorsListReportViewController(this.DebitorsListReportView, debitorsListReportViewModel);
             this.DebitorsListReportView.Show();
             this.DebitorsListReportViewController.View.RefreshUI();
         }

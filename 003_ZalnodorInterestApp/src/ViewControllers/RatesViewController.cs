@@ -160,61 +160,61 @@ namespace Zalnodor.Interest.App.ViewControllers
         private void View_SaveClicked(object sender, ViewEventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
-            var arguments = (PredefinedRateViewModel)e.Arguments[0];
-            if (arguments != null)
+            var predefinedRate = (PredefinedRateViewModel)e.Arguments[0];
+            if (predefinedRate != null)
             {
-                switch (arguments.PredefinedRateType)
+                switch (predefinedRate.PredefinedRateType)
                 {
                     case CalculationRateType.INTEREST_RS:
-                        this.UpdateRates<InterestRSRateLocal>(arguments);
+                        this.UpdateRates<InterestRSRateLocal>(predefinedRate);
                         // Must run after UpdateRates has saved, because it reads the new
                         // InterestRS rows to refresh the ArticleFour table.
                         UpdateArticleFourInterestRSRates(_dbContextLocal.InterestRSRates);
                         break;
                     case CalculationRateType.ARTICLE_FOUR_INTEREST_RS:
-                        this.UpdateRates<ArticleFourInterestRSRateLocal>(arguments);
+                        this.UpdateRates<ArticleFourInterestRSRateLocal>(predefinedRate);
                         break;
                     case CalculationRateType.CONSUMER_PRICE_INDEX_BG:
-                        this.UpdateRates<ConsumerPriceIndexBGRateLocal>(arguments);
+                        this.UpdateRates<ConsumerPriceIndexBGRateLocal>(predefinedRate);
                         break;
                     case CalculationRateType.CONSUMER_PRICE_INDEX:
-                        this.UpdateRates<ConsumerPriceIndexRateLocal>(arguments);
+                        this.UpdateRates<ConsumerPriceIndexRateLocal>(predefinedRate);
                         break;
                     case CalculationRateType.REFERENCE_NBS:
-                        this.UpdateRates<ReferenceNBSRateLocal>(arguments);
+                        this.UpdateRates<ReferenceNBSRateLocal>(predefinedRate);
                         break;
                     case CalculationRateType.ESKONT:
-                        this.UpdateRates<EskontRateLocal>(arguments);
+                        this.UpdateRates<EskontRateLocal>(predefinedRate);
                         break;
                     case CalculationRateType.JP:
-                        this.UpdateRates<JPRateLocal>(arguments);
+                        this.UpdateRates<JPRateLocal>(predefinedRate);
                         break;
                     case CalculationRateType.DEM:
-                        this.UpdateRates<DEMRateLocal>(arguments);
+                        this.UpdateRates<DEMRateLocal>(predefinedRate);
                         break;
                     case CalculationRateType.ECB:
-                        this.UpdateRates<ECBRateLocal>(arguments);
+                        this.UpdateRates<ECBRateLocal>(predefinedRate);
                         break;
                     case CalculationRateType.USD:
-                        this.UpdateRates<USDRateLocal>(arguments);
+                        this.UpdateRates<USDRateLocal>(predefinedRate);
                         break;
                     case CalculationRateType.CHF:
-                        this.UpdateRates<CHFRateLocal>(arguments);
+                        this.UpdateRates<CHFRateLocal>(predefinedRate);
                         break;
                     case CalculationRateType.EURO_INTEREST_RS:
-                        this.UpdateRates<EuroInterestRSRateLocal>(arguments);
+                        this.UpdateRates<EuroInterestRSRateLocal>(predefinedRate);
                         break;
                     case CalculationRateType.USD_INTEREST_RS:
-                        this.UpdateRates<USDInterestRSRateLocal>(arguments);
+                        this.UpdateRates<USDInterestRSRateLocal>(predefinedRate);
                         break;
                     case CalculationRateType.CHF_INTEREST_RS:
-                        this.UpdateRates<CHFInterestRSRateLocal>(arguments);
+                        this.UpdateRates<CHFInterestRSRateLocal>(predefinedRate);
                         break;
                     case CalculationRateType.EURIBOR:
-                        this.UpdateBankingAnnuitiesRates<EuriborRateLocal>(arguments);
+                        this.UpdateBankingAnnuitiesRates<EuriborRateLocal>(predefinedRate);
                         break;
                     case CalculationRateType.LIBOR_CHF:
-                        this.UpdateBankingAnnuitiesRates<LiborCHFRateLocal>(arguments);
+                        this.UpdateBankingAnnuitiesRates<LiborCHFRateLocal>(predefinedRate);
                         break;
                     default:
                         throw new Exception();

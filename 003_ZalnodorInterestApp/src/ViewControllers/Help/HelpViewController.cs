@@ -39,12 +39,12 @@ namespace Zalnodor.Interest.App.ViewControllers.Help
 
             // Both files sit under a fixed temp folder, so each opening overwrites the last
             // render.
-            string pathB = Application.StartupPath + @"\temp\pomoc.docx";
+            string pathDocx = Application.StartupPath + @"\temp\pomoc.docx";
             string pathHtml = Application.StartupPath + @"\temp\pomoc.html";
             // Empty placeholder files make both paths exist before the stored document is written.
-            if (!File.Exists(pathB))
+            if (!File.Exists(pathDocx))
             {
-                FileStream fs = File.Create(pathB);
+                FileStream fs = File.Create(pathDocx);
                 fs.Close();
             }
             if (!File.Exists(pathHtml))
@@ -62,13 +62,13 @@ namespace Zalnodor.Interest.App.ViewControllers.Help
                 if (help != null)
                 {
                     // Text holds the raw document bytes and fully replaces the placeholder.
-                    File.WriteAllBytes(pathB, help.Text);
-                    if (!File.Exists(pathB))
+                    File.WriteAllBytes(pathDocx, help.Text);
+                    if (!File.Exists(pathDocx))
                         Model.Path = null;
 
                     var renderer = new WordDocumentDisplayRenderer
                         {
-                            InputFileName = pathB,
+                            InputFileName = pathDocx,
                             OutputFileName = pathHtml,
                             UseCssFile = false,
                             UseJavaScriptFile = false

@@ -305,9 +305,9 @@ namespace Zalnodor.Interest.App.ViewControllers.Shared
                     // A fresh configuration is built on every run, so Changes starts empty and the
                     // debits and payments are not added twice; keeping the old Id lets saving find
                     // the record being edited.
-                    var x = CalculationConfiguration.Id;
+                    var configurationId = CalculationConfiguration.Id;
                     CalculationConfiguration = new DefaultInterestCalculationConfiguration(DefaultInterestStepTwoViewController.Model.ApplicationOfPenaltyInterestRate);
-                    CalculationConfiguration.Id = x;
+                    CalculationConfiguration.Id = configurationId;
                 }
                 else
                 {

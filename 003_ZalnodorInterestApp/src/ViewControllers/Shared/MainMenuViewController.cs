@@ -98,8 +98,8 @@ namespace Zalnodor.Interest.App.ViewControllers.Shared
                     // Model.Items.Find returns null when no top-level item has this type, and the
                     // next line then throws. Each case label here must match the Type of an item
                     // added in initModel.
-                    var submenuItem0 = Model.Items.Find(x => x.Type == (int)menuItemType);
-                    List<MainMenuItemViewModel> submenu = submenuItem0.SubItems;
+                    var menuItem = Model.Items.Find(x => x.Type == (int)menuItemType);
+                    List<MainMenuItemViewModel> submenu = menuItem.SubItems;
                     View.OpenSubMenu(submenu, true);
                     break;
 

@@ -76,9 +76,9 @@ namespace Zalnodor.Interest.App.Views.Archive
             comboBoxCalculationType.Items.AddRange(Names.Keys.Where(x => x is CalculationType).ToArray());
             comboBoxCalculationMethod.Items.Add("");
             comboBoxCalculationMethod.Items.AddRange(Names.Keys.Where(x => x is CalculationMethod).ToArray());
-            comboBoxCalculationType.Format += (sender, e) => e.Value = Name(e.Value);
-            comboBoxCalculationMethod.Format += (sender, e) => e.Value = Name(e.Value);
-            dataGridView.CellFormatting += (sender, e) => e.Value = Name(e.Value);
+            comboBoxCalculationType.Format += (sender, e) => e.Value = DisplayName(e.Value);
+            comboBoxCalculationMethod.Format += (sender, e) => e.Value = DisplayName(e.Value);
+            dataGridView.CellFormatting += (sender, e) => e.Value = DisplayName(e.Value);
 
             // A ticked box is written to the row at once, so the buttons see the mark.
             dataGridView.CurrentCellDirtyStateChanged += (sender, e) => dataGridView.CommitEdit(DataGridViewDataErrorContexts.Commit);
@@ -160,7 +160,7 @@ namespace Zalnodor.Interest.App.Views.Archive
             dateTimePickerTo.Checked = false;
         }
 
-        private static object Name(object value)
+        private static object DisplayName(object value)
         {
             string name;
             return value != null && Names.TryGetValue(value, out name) ? name : value;

@@ -461,10 +461,10 @@ namespace Zalnodor.Interest.App.Views.Rates
                 {
                     // The new row is dated one day after the latest existing date, so a latest
                     // date of the 10th gives the 11th.
-                    var lastDate = Model.CurrentRate.Rates.OrderBy(a => a.Date)
+                    var newRowDate = Model.CurrentRate.Rates.OrderBy(a => a.Date)
                         .Last().Date.Value.AddDays(1);
 
-                    Model.CurrentRate.Rates.Add(new RateViewModel(lastDate));
+                    Model.CurrentRate.Rates.Add(new RateViewModel(newRowDate));
                 }
                 else
                 {

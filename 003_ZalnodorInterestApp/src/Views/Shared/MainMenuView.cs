@@ -176,7 +176,7 @@ namespace Zalnodor.Interest.App.Views.Shared
 
             // Expanding is idempotent, so reopening an already open sub-menu does not change the
             // width again.
-            expande();
+            expand();
 
             if (selected != null)
             {
@@ -358,7 +358,7 @@ namespace Zalnodor.Interest.App.Views.Shared
         /// Does nothing when already expanded, so repeated calls keep IsExpanded and Width
         /// consistent.
         /// </summary>
-        private void expande()
+        private void expand()
         {
             if (IsExpanded)
                 return;

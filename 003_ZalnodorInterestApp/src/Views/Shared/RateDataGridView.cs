@@ -239,17 +239,17 @@ namespace Zalnodor.Interest.App.Views.Shared
         {
             if (this.CausesValidation)
             {
-                string headerText = Columns[e.ColumnIndex].DataPropertyName;
+                string propertyName = Columns[e.ColumnIndex].DataPropertyName;
                 if (Rows[e.RowIndex].IsNewRow)
                 {
                     return;
                 }
-                if ((headerText.Equals("Rate") || headerText.Equals("OneMonthRate") || headerText.Equals("ThreeMonthsRate") || headerText.Equals("SixMonthsRate")) && !IsValidAmountCell(e.FormattedValue))
+                if ((propertyName.Equals("Rate") || propertyName.Equals("OneMonthRate") || propertyName.Equals("ThreeMonthsRate") || propertyName.Equals("SixMonthsRate")) && !IsValidAmountCell(e.FormattedValue))
                 {
                     e.Cancel = true;
                     (new InformationMessageForm(Strings.AMOUNT_WRONG_FORMAT, Strings.DEFAULT_INFO_CAPTION)).ShowDialog();
                 }
-                else if (headerText.Equals("Date") && !IsValidDateCell(e.FormattedValue, this.CurrentCell))
+                else if (propertyName.Equals("Date") && !IsValidDateCell(e.FormattedValue, this.CurrentCell))
                 {
                     e.Cancel = true;
                     ((DataGridView)sender).CancelEdit();
@@ -265,8 +265,8 @@ namespace Zalnodor.Interest.App.Views.Shared
         /// </summary>
         void RateDataGridView_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            string headerText = Columns[e.ColumnIndex].DataPropertyName;
-            if (headerText.Equals("Rate") || headerText.Equals("OneMonthRate") || headerText.Equals("ThreeMonthsRate") || headerText.Equals("SixMonthsRate"))
+            string propertyName = Columns[e.ColumnIndex].DataPropertyName;
+            if (propertyName.Equals("Rate") || propertyName.Equals("OneMonthRate") || propertyName.Equals("ThreeMonthsRate") || propertyName.Equals("SixMonthsRate"))
             {
                 e.Value = Math.Round((decimal)e.Value, 4);
                 if (!e.Value.Equals(this[e.ColumnIndex, e.RowIndex].Value)) this[e.ColumnIndex, e.RowIndex].Value = e.Value;

@@ -32,12 +32,12 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.BankingAnnuities
 
 			reportViewModel.BankingAnnuitiesStepTwoViewModel = this.Model;
 
-			var vc = new BankingAnnuitiesReportViewController(reportView, reportViewModel);
+			var reportViewController = new BankingAnnuitiesReportViewController(reportView, reportViewModel);
 
 			reportView.Show();
 			// A second refresh after Show, since the refresh in the constructor ran before the
 			// window was visible.
-			vc.View.RefreshUI();
+			reportViewController.View.RefreshUI();
 		}
 	}
 }

@@ -395,8 +395,8 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                 Model.Steps[1] = new PublicRevenuesStepTwoViewModel();
             }
 
-            PublicRevenuesStepTwoView defaultInterestStepTwoView = new PublicRevenuesStepTwoView();
-            PublicRevenuesStepTwoViewController = new PublicRevenuesStepTwoViewController(defaultInterestStepTwoView, (PublicRevenuesStepTwoViewModel)Model.Steps[1]);
+            PublicRevenuesStepTwoView publicRevenuesStepTwoView = new PublicRevenuesStepTwoView();
+            PublicRevenuesStepTwoViewController = new PublicRevenuesStepTwoViewController(publicRevenuesStepTwoView, (PublicRevenuesStepTwoViewModel)Model.Steps[1]);
 
             PublicRevenuesStepTwoViewController.Model.Title = title;
             PublicRevenuesStepTwoViewController.Model.BaseStepOneViewModel = AgreedRateFixedStepOneViewController.Model;
@@ -453,8 +453,8 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                 Model.Steps[1] = new AgreedRateStepTwoViewModel();
             }
 
-            AgreedRateStepTwoView defaultInterestStepTwoView = new AgreedRateStepTwoView();
-            AgreedRateStepTwoViewController = new AgreedRateStepTwoViewController(defaultInterestStepTwoView, (AgreedRateStepTwoViewModel)Model.Steps[1]);
+            AgreedRateStepTwoView agreedRateStepTwoView = new AgreedRateStepTwoView();
+            AgreedRateStepTwoViewController = new AgreedRateStepTwoViewController(agreedRateStepTwoView, (AgreedRateStepTwoViewModel)Model.Steps[1]);
 
             AgreedRateStepTwoViewController.Model.Title = title;
             AgreedRateStepTwoViewController.Model.BaseStepOneViewModel = AgreedRateFixedStepOneViewController.Model;

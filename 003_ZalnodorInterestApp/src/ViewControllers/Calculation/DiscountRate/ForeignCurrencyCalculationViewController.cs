@@ -396,10 +396,10 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                 // replacing it; a fresh configuration has no stored match and is simply added.
                 if (_dbContextLocal.ForeignCurrencyCalculationConfigurations.Any(a => a.Id == CalculationConfiguration.Id))
                 {
-                    StoringMode? selectedMethod = BaseStepThreeViewController.SelectStoringMode();
+                    StoringMode? storingMode = BaseStepThreeViewController.SelectStoringMode();
                     // A null result from SelectStoringMode matches neither case, so nothing is
                     // stored.
-                    switch (selectedMethod)
+                    switch (storingMode)
                     {
                         case StoringMode.AddNew:
                             _dbContextLocal.ForeignCurrencyCalculationConfigurations.Add(CalculationConfiguration);

@@ -326,9 +326,9 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                     // Recalculating always builds a fresh configuration. Only the Id is carried
                     // over, so the save step can tell that the record already exists and ask
                     // whether to add or replace it.
-                    int tempId = CalculationConfiguration.Id;
+                    int configurationId = CalculationConfiguration.Id;
                     CalculationConfiguration = new PublicRevenuesCalculationConfiguration();
-                    CalculationConfiguration.Id = tempId;
+                    CalculationConfiguration.Id = configurationId;
                 }
                 else
                 {
@@ -463,8 +463,8 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                 // the old one.
                 if (_dbContextLocal.PublicRevenuesCalculationConfigurations.Any(a => a.Id == this.CalculationConfiguration.Id))
                 {
-                    var PublicRevenuesStepThreeViewModel = this.BaseStepThreeViewController.SelectStoringMode();
-                    switch (PublicRevenuesStepThreeViewModel)
+                    var storingMode = this.BaseStepThreeViewController.SelectStoringMode();
+                    switch (storingMode)
                     {
                         case StoringMode.AddStoringModeViewModel:
                             // The configuration is added as a new record here. With the edit mode,

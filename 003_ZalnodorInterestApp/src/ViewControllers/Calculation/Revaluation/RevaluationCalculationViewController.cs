@@ -392,9 +392,9 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.Revaluation
                 // chooses whether to add it as a new record or replace the old one.
                 if (_dbContextLocal.RevaluationCalculationConfigurations.Any(a => a.Id == CalculationConfiguration.Id))
                 {
-                    var appOrOverwriteResult = BaseStepThreeViewController.SelectStoringMode();
+                    var storingMode = BaseStepThreeViewController.SelectStoringMode();
 
-                    switch (appOrOverwriteResult)
+                    switch (storingMode)
                     {
                         case Interest.Model.ViewModels.Calculation.BaseStepThree.StoringMode.Add:
                             _dbContextLocal.RevaluationCalculationConfigurations.Add(CalculationConfiguration);

@@ -82,7 +82,7 @@ namespace Zalnodor.Interest.App.Views.Calculation.BaseStepThree
         {
             if (sender != null)
             {
-                string fileName;
+                string extension;
                 SaveFileDialog saveFileDialog;
 
                 // Only the format whose localized name is exactly "Excel" is intercepted; other
@@ -94,13 +94,13 @@ namespace Zalnodor.Interest.App.Views.Calculation.BaseStepThree
                         // picked below; if the user dismisses the dialog, nothing is exported.
                         e.Cancel = true;
 
-                        fileName = ".xls";
+                        extension = ".xls";
                         saveFileDialog = new SaveFileDialog
                         {
                             Title = "Save As",
                             CheckPathExists = true,
                             InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal),
-                            Filter = e.Extension.LocalizedName + " (*" + fileName + ")|*" + fileName + "|All files(*.*)|*.*",
+                            Filter = e.Extension.LocalizedName + " (*" + extension + ")|*" + extension + "|All files(*.*)|*.*",
                             FilterIndex = 0
                         };
 
