@@ -626,8 +626,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                     // A missing choice is stored as 0, so the saved configuration never holds null
                     // for this field.
                     CalculationConfiguration.AgreedRateFixedApplicationOfInterestBeforeStartPeriodOfConvergement =
-                        AgreedRateFixedStepOneViewController.Model.ApplicationOfInterestBeforeStartPeriodOfConvergement.HasValue ?
-                            (Int32?)AgreedRateFixedStepOneViewController.Model.ApplicationOfInterestBeforeStartPeriodOfConvergement : (Int32?)0;
+                        AgreedRateFixedStepOneViewController.Model.ApplicationOfInterestBeforeStartPeriodOfConvergement ?? 0;
 
                     // The Id is restored only after all other fields are set. The new instance
                     // starts with its default Id until this line.
@@ -648,8 +647,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                     CalculationConfiguration.AgreedRateFixedPeriodOfConvergementStartDate = AgreedRateFixedStepOneViewController.Model.PeriodOfConvergementStartDate;
 
                     CalculationConfiguration.AgreedRateFixedApplicationOfInterestBeforeStartPeriodOfConvergement =
-                        AgreedRateFixedStepOneViewController.Model.ApplicationOfInterestBeforeStartPeriodOfConvergement.HasValue ?
-                            (Int32?)AgreedRateFixedStepOneViewController.Model.ApplicationOfInterestBeforeStartPeriodOfConvergement : (Int32?)0;
+                        AgreedRateFixedStepOneViewController.Model.ApplicationOfInterestBeforeStartPeriodOfConvergement ?? 0;
                 }
 
                 foreach (DebitViewModel debit in AgreedRateFixedStepOneViewController.Model.Debits)

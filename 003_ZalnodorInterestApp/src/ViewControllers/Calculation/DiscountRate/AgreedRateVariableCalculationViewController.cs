@@ -107,7 +107,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             StepOneViewController = new AgreedRateVariableStepOneViewController(firstStepView, Model.Steps[0] as AgreedRateVariableStepOneViewModel);
 
             var secondStepView = new AgreedRateStepTwoView();
-            StepTwoViewController = new AgreedRateStepTwoViewController((IAgreedRateStepTwoView)secondStepView, Model.Steps[1] as AgreedRateStepTwoViewModel);
+            StepTwoViewController = new AgreedRateStepTwoViewController(secondStepView, Model.Steps[1] as AgreedRateStepTwoViewModel);
 
             var thirdStepView = new BaseStepThreeView();
             StepThreeViewController = new BaseStepThreeViewController(thirdStepView, Model.Steps[2] as BaseStepThreeViewModel);
@@ -204,7 +204,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         {
             var title = Resources.Strings.AGREED_RATE_VARIABLE + " " + StepOneViewController.Model.SelectedRate.RateName;
             StepTwoViewController.Model.Title = title;
-            StepTwoViewController.Model.BaseStepOneViewModel = StepOneViewController.Model as BaseStepOneViewModel;
+            StepTwoViewController.Model.BaseStepOneViewModel = StepOneViewController.Model;
 
             StepTwoViewController.Model.IsMethodsOfCalculationVisible = true;
 

@@ -62,7 +62,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.Revaluation
                 _defaultPageIndex = 2;
                 revaluationStepOneViewModel = new RevaluationStepOneViewModel(CalculationConfiguration);
                 revaluationStepTwoViewModel = new RevaluationStepTwoViewModel(CalculationConfiguration);
-                baseStepThreeViewModel = new BaseStepThreeViewModel((CalculationConfiguration)CalculationConfiguration);
+                baseStepThreeViewModel = new BaseStepThreeViewModel(CalculationConfiguration);
                 // Step two reads step one's data through this link. Without it, step two would
                 // have no debits, payments or dates to work from when editing.
                 revaluationStepTwoViewModel.BaseStepOneViewModel = revaluationStepOneViewModel;

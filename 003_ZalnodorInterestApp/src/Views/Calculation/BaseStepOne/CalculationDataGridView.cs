@@ -173,7 +173,7 @@ namespace Zalnodor.Interest.App.Views.Calculation.BaseStepOne
             }
             else if (e.Column.ValueType == typeof(decimal))
             {
-                e.Column.DefaultCellStyle.FormatProvider = (System.IFormatProvider)TextFormatConfiguration.Instance.GetCultureInfoForDecimal();
+                e.Column.DefaultCellStyle.FormatProvider = TextFormatConfiguration.Instance.GetCultureInfoForDecimal();
                 e.Column.DefaultCellStyle.Format = TextFormatConfiguration.Instance.GetFormatForDecimal(2);
             }
         }

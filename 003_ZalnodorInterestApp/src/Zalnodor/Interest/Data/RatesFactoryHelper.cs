@@ -560,9 +560,9 @@ namespace Zalnodor.Interest.Data
                 {
                     Id = rate.Id,
                     FromDate = (DateTime) rate.Date,
-                    OneMonthRate = (decimal) rate.OneMonthRate,
-                    ThreeMonthsRate = (decimal) rate.ThreeMonthsRate,
-                    SixMonthsRate = (decimal) rate.SixMonthsRate
+                    OneMonthRate = rate.OneMonthRate,
+                    ThreeMonthsRate = rate.ThreeMonthsRate,
+                    SixMonthsRate = rate.SixMonthsRate
                 };
                 domainModels.Add(domainModel);
             }
