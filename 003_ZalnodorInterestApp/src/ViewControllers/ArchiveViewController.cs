@@ -338,8 +338,8 @@ namespace Zalnodor.Interest.App.ViewControllers
         {
             // Each marked row is removed from the set that matches its CalculationType. Single
             // throws if the Id is missing from that set, for example when another context already
-            // deleted it. A type with no case here is left in the database, but line 328 still
-            // drops it from the screen.
+            // deleted it. A type with no case here is left in the database, but the dictionary
+            // rebuild below still drops it from the screen.
             foreach (var item in _archivedCalculationDataDictionary.Where(a => a.Value.Delete))
             {
                 switch (item.Value.CalculationType)
@@ -375,7 +375,7 @@ namespace Zalnodor.Interest.App.ViewControllers
                 }
             }
 
-            // Marked rows are dropped from the dictionary here, before line 331 clears the marks.
+            // Marked rows are dropped from the dictionary here, before the marks are cleared below.
             // Reversing the two steps would lose the selection. The dictionary is rebuilt rather
             // than edited because the loop above enumerates it.
             _archivedCalculationDataDictionary = _archivedCalculationDataDictionary.Where(a => !a.Value.Delete).ToDictionary(x => x.Key, x => x.Value);
