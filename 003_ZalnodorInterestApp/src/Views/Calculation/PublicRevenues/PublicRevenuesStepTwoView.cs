@@ -747,7 +747,7 @@ namespace Zalnodor.Interest.App.Views.Calculation.PublicRevenues
 
             // Simple does not use the equity-transfer section, so row 1 is collapsed to 0 and the
             // section disappears.
-            this.tableLayoutPanelMain.RowStyles[1].Height = 0;
+            this.tableLayoutPanelMain.RowStyles[1].Height = REPAYMENT_METHOD_CLOSED;
         }
         /// <summary>
         /// Comfortable   Button Click Event Handler
@@ -772,7 +772,7 @@ namespace Zalnodor.Interest.App.Views.Calculation.PublicRevenues
             base.Model.MethodOfCalculation = CalculationMethod.Comfortable;
 
             // Comfortable also hides the equity-transfer row, in the same way as Simple.
-            this.tableLayoutPanelMain.RowStyles[1].Height = 0;
+            this.tableLayoutPanelMain.RowStyles[1].Height = REPAYMENT_METHOD_CLOSED;
         }
 
         /// <summary>
