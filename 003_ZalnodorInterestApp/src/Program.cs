@@ -222,8 +222,7 @@ namespace Zalnodor.Interest.App
             // than the startup folder.
             if (File.Exists(UPDATE_APPLICATION_FILE_PATH))
             {
-                UpdateApplicationHelper newMessage = null;
-                newMessage = XMLObjectSerializer<UpdateApplicationHelper>.XmlDeserialize(UPDATE_APPLICATION_FILE_PATH);
+                UpdateApplicationHelper newMessage = XMLObjectSerializer<UpdateApplicationHelper>.XmlDeserialize(UPDATE_APPLICATION_FILE_PATH);
 
                 // A value of 1 means the last update has not yet been announced; it is reset to 0
                 // and saved so the notice shows only once.

@@ -225,8 +225,7 @@ namespace Zalnodor.Interest.App.Helpers
             {
                 // The title is the resource text, one space, and the rate name. For example,
                 // resource text "A" and name "B" give "A B".
-                string title = Zalnodor.Interest.Resources.Strings.AGREED_RATE_VARIABLE + " " + myRate.Name;
-                report.BaseStepThreeViewModel.Title = title;
+                report.BaseStepThreeViewModel.Title = Zalnodor.Interest.Resources.Strings.AGREED_RATE_VARIABLE + " " + myRate.Name;
             }
             report.BaseStepThreeViewModel.MethodOfCalculation = configuration.Method;
             report.BaseStepThreeViewModel.MethodOfCalculatingInterest = configuration.MethodOfCalculatingInterest;

@@ -472,7 +472,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Shared {
                         result = true;
                     } else {
                         var form = new ChangeCalculationTypeActionsForm();
-                        System.Windows.Forms.DialogResult dialogResult = form.ShowDialog();
+                        form.ShowDialog();
                         // The choice is read from SelectedAction, not from the dialog result.
                         switch (form.SelectedAction) {
                             case ChangeCalculationTypeActions.StartNew:

@@ -335,9 +335,7 @@ namespace Zalnodor.Interest.App.Views.Rates
 
         public int CurrentTabIndex()
         {
-            var index = tabControl.SelectedIndex;
-
-            return index;
+            return tabControl.SelectedIndex;
         }
 
         public MyRatesTabPageView CurrentTabPageView()
@@ -349,10 +347,8 @@ namespace Zalnodor.Interest.App.Views.Rates
         {
             // ElementAt(0) throws when the page holds no MyRatesTabPageView, as on the add tab.
             // Callers must pass the position of a rate tab.
-            var myRatesTabPageView = tabControl.TabPages[position]
-                                               .Controls.OfType<MyRatesTabPageView>().ElementAt(0);
-
-            return myRatesTabPageView;
+            return tabControl.TabPages[position]
+                             .Controls.OfType<MyRatesTabPageView>().ElementAt(0);
         }
 
         /// <summary>

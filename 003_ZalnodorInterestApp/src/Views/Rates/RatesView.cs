@@ -152,8 +152,6 @@ namespace Zalnodor.Interest.App.Views.Rates
             if (CurrentTabIndex() >= 0)
             {
                 Model.CurrentPredefinedRate = Model.PredefinedRates.ElementAt(CurrentTabIndex());
-
-                var predefinedRate = Model.PredefinedRates.ElementAt(CurrentTabIndex());
             }
         }
 
@@ -282,9 +280,7 @@ namespace Zalnodor.Interest.App.Views.Rates
         /// </summary>
         public RatesTabPageView TabPageViewForPosition(int position)
         {
-            var ratesTabPageView = tabControl.TabPages[position].Controls.OfType<RatesTabPageView>().ElementAt(0);
-
-            return ratesTabPageView;
+            return tabControl.TabPages[position].Controls.OfType<RatesTabPageView>().ElementAt(0);
         }
 
         private void ButtonTitleInformationClick(object sender, EventArgs e)
@@ -315,9 +311,7 @@ namespace Zalnodor.Interest.App.Views.Rates
 
         public RatesTabPageView CurrentTabPageView()
         {
-            var ratesTabPageView = TabPageViewForPosition(CurrentTabIndex());
-
-            return ratesTabPageView;
+            return TabPageViewForPosition(CurrentTabIndex());
         }
 
         /// <summary>
