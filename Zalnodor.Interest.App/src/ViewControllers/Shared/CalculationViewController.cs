@@ -84,9 +84,14 @@ namespace Zalnodor.Interest.App.ViewControllers.Shared
         protected T CalculationConfiguration { get; set; }
 
 
+        /// <summary>
+        /// Set when the last call to Calculate ended in an error, so a save can stop there.
+        /// </summary>
+        protected bool CalculationFailed { get; set; }
+
         protected virtual void Calculate()
         {
-
+            CalculationFailed = false;
         }
 
 

@@ -47,10 +47,6 @@ namespace Zalnodor.Interest.App.ViewControllers.Shared
         /// step three.
         /// </summary>
         private int _defaultPageIndex = 0;
-        /// <summary>
-        /// Set when the last run of Calculate ended with an error.
-        /// </summary>
-        private bool _calculationFailed = false;
 
         #endregion
 
@@ -296,7 +292,6 @@ namespace Zalnodor.Interest.App.ViewControllers.Shared
         protected override void Calculate()
         {
             base.Calculate();
-            _calculationFailed = false;
 
             try
             {
@@ -394,7 +389,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Shared
             }
             catch (Exception x)
             {
-                _calculationFailed = true;
+                CalculationFailed = true;
                 Debug.WriteLine(x.Message);
                 View.ShowErrorMessage(Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
@@ -417,7 +412,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Shared
             // shown.
             BaseStepThreeViewController.Model.CalculationItems.Clear();
             Calculate();
-            if (_calculationFailed)
+            if (CalculationFailed)
                 return;
 
             try

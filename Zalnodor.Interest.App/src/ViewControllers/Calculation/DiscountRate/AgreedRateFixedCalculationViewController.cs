@@ -52,10 +52,6 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
 
         private int _defaultPageIndex = 0;
 
-        /// <summary>
-        /// Set when the last call to Calculate ended in an error.
-        /// </summary>
-        private bool _calculationFailed;
 
         public AgreedRateFixedCalculationViewController(ICalculationView view)
             : base(view)
@@ -600,7 +596,6 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         protected override void Calculate()
         {
             base.Calculate();
-            _calculationFailed = false;
 
             try
             {
@@ -864,7 +859,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             catch (Exception ex)
             {
                 System.Diagnostics.Debug.WriteLine(ex.Message);
-                _calculationFailed = true;
+                CalculationFailed = true;
 
                 View.ShowErrorMessage(Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
@@ -893,7 +888,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             // Saving always recalculates first, so the stored configuration, sums and changes
             // match the current inputs rather than whatever step three last showed.
             Calculate();
-            if (_calculationFailed)
+            if (CalculationFailed)
                 return;
 
             try

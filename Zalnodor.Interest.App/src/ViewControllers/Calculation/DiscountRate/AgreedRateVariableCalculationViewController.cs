@@ -41,10 +41,6 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         /// </summary>
         private readonly RatesDbContext _dbContextLocal = new RatesDbContext();
 
-        /// <summary>
-        /// Set when the last call to Calculate ended in an error.
-        /// </summary>
-        private bool _calculationFailed;
 
         private string[] stepsTitles = { Zalnodor.Interest.Resources.Strings.DEBITS_AND_PAYMENTS, Zalnodor.Interest.Resources.Strings.METHODS_OF_CALCULATION, Zalnodor.Interest.Resources.Strings.SAVING_AND_PRINTING };
 
@@ -256,7 +252,6 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         protected override void Calculate()
         {
             base.Calculate();
-            _calculationFailed = false;
             try
             {
                 if(CalculationConfiguration != null)
@@ -329,7 +324,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             catch (Exception e)
             {
                 Debug.WriteLine(e.Message);
-                _calculationFailed = true;
+                CalculationFailed = true;
                 View.ShowErrorMessage(Resources.Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Resources.Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
         }
@@ -353,7 +348,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         {
             StepThreeViewController.Model.CalculationItems.Clear();
             Calculate();
-            if (_calculationFailed)
+            if (CalculationFailed)
                 return;
             try
             {

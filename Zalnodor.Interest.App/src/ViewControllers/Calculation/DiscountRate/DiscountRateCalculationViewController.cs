@@ -52,10 +52,6 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         private int _currentPageIndex = -1;
         private int _defaultPageIndex = 0;
 
-        /// <summary>
-        /// Set when the last call to Calculate ended in an error.
-        /// </summary>
-        private bool _calculationFailed;
 
         public DiscountRateCalculationViewController(ICalculationView view) : base(view)
         {
@@ -309,7 +305,6 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         protected override void Calculate()
         {
             base.Calculate();
-            _calculationFailed = false;
 
             try
             {
@@ -383,7 +378,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             catch (Exception ex)
             {
                 Debug.WriteLine(ex.Message);
-                _calculationFailed = true;
+                CalculationFailed = true;
                 this.View.ShowErrorMessage(Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
 
@@ -407,7 +402,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         {
             this.StepThreeViewController.Model.CalculationItems.Clear();
             this.Calculate();
-            if (_calculationFailed)
+            if (CalculationFailed)
                 return;
 
             try

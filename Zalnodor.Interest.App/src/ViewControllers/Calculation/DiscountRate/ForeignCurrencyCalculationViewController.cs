@@ -41,10 +41,6 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         private int _currentPageIndex = -1;
         private int _defaultPageIndex = 0;
 
-        /// <summary>
-        /// Set when the last call to Calculate ended in an error.
-        /// </summary>
-        private bool _calculationFailed;
 
 
         public ForeignCurrencyCalculationViewController(ICalculationView view) : base(view)
@@ -274,7 +270,6 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         protected override void Calculate()
         {
             base.Calculate();
-            _calculationFailed = false;
 
             try
             {
@@ -353,7 +348,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             catch (Exception e)
             {
                 Debug.WriteLine(e.Message);
-                _calculationFailed = true;
+                CalculationFailed = true;
                 View.ShowErrorMessage(Resources.Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Resources.Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
         }
@@ -375,7 +370,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             // three was opened.
             this.BaseStepThreeViewController.Model.CalculationItems.Clear();
             Calculate();
-            if (_calculationFailed)
+            if (CalculationFailed)
                 return;
 
             try

@@ -46,10 +46,6 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         private int _currentPageIndex = -1;
         private int _defaultPageIndex = 0;
 
-        /// <summary>
-        /// Set when the last call to Calculate ended in an error.
-        /// </summary>
-        private bool _calculationFailed;
 
         public PublicRevenuesCalculationViewController(ICalculationView view)
             : base(view)
@@ -316,7 +312,6 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
         protected override void Calculate()
         {
             base.Calculate();
-            _calculationFailed = false;
 
             try
             {
@@ -415,7 +410,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
                 // Any exception during the calculation is logged to the debug output and shown to
                 // the user as a generic error. It is not rethrown.
                 Debug.WriteLine(ex.Message);
-                _calculationFailed = true;
+                CalculationFailed = true;
                 View.ShowErrorMessage(Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
         }
@@ -437,7 +432,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.DiscountRate
             // current inputs of steps one and two. If Calculate fails, nothing is saved; if it
             // finds no dated entries, the save below goes ahead with that configuration.
             Calculate();
-            if (_calculationFailed)
+            if (CalculationFailed)
                 return;
             try
             {

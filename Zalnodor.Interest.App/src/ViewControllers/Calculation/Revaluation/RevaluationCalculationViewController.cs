@@ -35,7 +35,6 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.Revaluation
         private string[] _stepTitles = new string[] { Strings.DEBITS_AND_PAYMENTS, Strings.METHODS_OF_CALCULATION, Strings.SAVING_AND_PRINTING };
         private int _currentPageIndex = 0;
         private int _defaultPageIndex = 0;
-        private bool _calculationFailed = false;
 
         #endregion
 
@@ -269,7 +268,6 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.Revaluation
         {
             // The base calculation runs before the configuration below is rebuilt.
             base.Calculate();
-            _calculationFailed = false;
 
             try
             {
@@ -345,7 +343,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.Revaluation
             }
             catch (Exception e)
             {
-                _calculationFailed = true;
+                CalculationFailed = true;
                 System.Diagnostics.Debug.WriteLine(e.Message);
                 View.ShowErrorMessage(Strings.GENERIC_CALCULATION_ERROR_MESSAGE, Strings.GENERIC_CALCULATION_ERROR_CAPTION);
             }
@@ -371,7 +369,7 @@ namespace Zalnodor.Interest.App.ViewControllers.Calculation.Revaluation
             this.BaseStepThreeViewController.Model.CalculationItems.Clear();
             Calculate();
 
-            if (_calculationFailed)
+            if (CalculationFailed)
             {
                 return;
             }
