@@ -88,8 +88,8 @@ namespace Zalnodor.Interest.App.ViewControllers
             }
 
             // The database row is removed before the model entry, so the tab list only shrinks
-            // after the delete is committed.
-            _dbContextLocal.MyRates.Remove(_dbContextLocal.MyRates.SingleOrDefault(a => a.Id == this.Model.CurrentRate.Id));
+            // after the delete is committed. The unsaved first table has no row to remove.
+            _dbContextLocal.MyRates.RemoveRange(_dbContextLocal.MyRates.Where(a => a.Id == this.Model.CurrentRate.Id));
             _dbContextLocal.SaveChanges();
             this.Model.MyRates.Remove(this.Model.MyRates.SingleOrDefault(a => a.Id == this.Model.CurrentRate.Id));
             View.RefreshUI();

@@ -152,14 +152,14 @@ namespace Zalnodor.Interest.App.Views.Shared
         }
 
         /// <summary>
-        /// The value tested here is the text still being edited. Returning true swallows Enter, so
-        /// an invalid amount keeps the editor open.
+        /// The value tested here is the text still being edited in a rate cell. Returning true
+        /// swallows Enter, so an invalid amount keeps the editor open.
         /// </summary>
         protected override bool ProcessDialogKey(Keys keyData)
         {
             Keys keyValue = keyData & Keys.KeyCode;
 
-            if (keyValue == Keys.Enter)
+            if (keyValue == Keys.Enter && CurrentCell != null && CurrentCell.OwningColumn.DataPropertyName.EndsWith("Rate"))
             {
                 if (IsValidAmountCell(CurrentCell.EditedFormattedValue))
                 {
@@ -222,9 +222,8 @@ namespace Zalnodor.Interest.App.Views.Shared
                     }
                 }
             }
-            // Queues a second Tab, so Tab from the Rate column advances two cells. This branch
-            // assumes a Rate column and a current cell exist.
-            if (e.KeyData == Keys.Tab && CurrentCell.ColumnIndex == Columns["Rate"].Index)
+            // Queues a second Tab, so Tab from the Rate column advances two cells.
+            if (e.KeyData == Keys.Tab && CurrentCell != null && Columns["Rate"] != null && CurrentCell.ColumnIndex == Columns["Rate"].Index)
             {
                 SendKeys.Send("{TAB}");
             }

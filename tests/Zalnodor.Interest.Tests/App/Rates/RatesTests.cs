@@ -9,6 +9,7 @@ using Zalnodor.Interest.App;
 using Zalnodor.Interest.App.ViewControllers;
 using Zalnodor.Interest.App.ViewControllers.Shared;
 using Zalnodor.Interest.App.Views.Rates;
+using Zalnodor.Interest.App.Views.Shared;
 using Zalnodor.Interest.Data;
 using Zalnodor.Interest.Model.Calculations;
 using Zalnodor.Interest.Resources;
@@ -117,6 +118,55 @@ namespace Zalnodor.Interest.Tests
                 Assert.Equal(new[] { string.Format(Strings.MY_RATE_NUMBER, 1) }, context.MyRates.Select(x => x.Name));
             }
             Assert.Equal(new[] { string.Format(Strings.MY_RATE_NUMBER, 1), Strings.ADD }, tabs.TabPages.Cast<TabPage>().Select(x => x.Text));
+            AppTestHelper.AnswerModals(form.Close);
+        }
+
+        [Fact]
+        public void TheUnsavedFirstTableIsDeletedBesideASavedOne()
+        {
+            var form = AppTestHelper.NewMainWindow(out MainViewController controller);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_RATES, Strings.MAIN_MENU_ITEM_RATES_MY);
+            var view = (MyRatesView)((MyRatesViewController)controller.ContentViewController).View;
+            var tabs = Tabs(view);
+            ClickTab(tabs, tabs.TabCount - 1);
+            ClickTab(tabs, 0);
+            view.CurrentTabPageView().ButtonChange.PerformClick();
+            AppTestHelper.AnswerModals(view.CurrentTabPageView().ButtonDeleteAll.PerformClick, DialogResult.Yes);
+
+            Assert.Equal(new[] { string.Format(Strings.MY_RATE_NUMBER, 1), Strings.ADD }, tabs.TabPages.Cast<TabPage>().Select(x => x.Text));
+            AppTestHelper.AnswerModals(form.Close);
+        }
+
+        /// <summary>
+        /// Enter in the date column and in an empty grid, and Tab in a table without a Rate column, as the grid gets them.
+        /// </summary>
+        [Fact]
+        public void KeysOutsideARateCellAreTakenAsInAnyGrid()
+        {
+            var form = AppTestHelper.NewMainWindow(out MainViewController controller);
+            AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_RATES, Strings.MAIN_MENU_ITEM_RATES_DEFAULT);
+            var view = (RatesView)((RatesViewController)controller.ContentViewController).View;
+            var page = view.CurrentTabPageView();
+            var grid = page.RateDataGridView;
+            Func<string, Keys, object> press = (method, key) => typeof(RateDataGridView).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(view.CurrentTabPageView().RateDataGridView, new object[] { method == "OnKeyDown" ? (object)new KeyEventArgs(key) : key });
+            var messages = AppTestHelper.AnswerModals(() =>
+            {
+                press("ProcessDialogKey", Keys.Enter);
+                page.ButtonManuallyEditRates.PerformClick();
+                page.ButtonAddRow.PerformClick();
+                grid.CurrentCell = grid.Rows[0].Cells["Date"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "2018-01-03";
+                press("ProcessDialogKey", Keys.Enter);
+
+                Tabs(view).SelectedIndex = view.Model.PredefinedRates.FindIndex(x => x.PredefinedRateType == CalculationRateType.EURIBOR);
+                view.CurrentTabPageView().ButtonManuallyEditRates.PerformClick();
+                view.CurrentTabPageView().ButtonAddRow.PerformClick();
+                press("OnKeyDown", Keys.Tab);
+            });
+
+            Assert.DoesNotContain(messages, m => m.Contains(Strings.AMOUNT_WRONG_FORMAT));
             AppTestHelper.AnswerModals(form.Close);
         }
 
