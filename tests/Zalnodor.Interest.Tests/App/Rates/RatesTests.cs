@@ -30,6 +30,19 @@ namespace Zalnodor.Interest.Tests
             AppTestHelper.AnswerModals(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tabs, new object[] { EventArgs.Empty }));
         }
 
+        /// <summary>
+        /// Deletes the first table while there is another one, which the add tab makes; the other one stays.
+        /// </summary>
+        static void DeleteTheFirstTableBesideAnAddedOne(MyRatesView view)
+        {
+            var tabs = Tabs(view);
+            ClickTab(tabs, tabs.TabCount - 1);
+            ClickTab(tabs, 0);
+            view.CurrentTabPageView().ButtonChange.PerformClick();
+            AppTestHelper.AnswerModals(view.CurrentTabPageView().ButtonDeleteAll.PerformClick, DialogResult.Yes);
+            Assert.Equal(new[] { string.Format(Strings.MY_RATE_NUMBER, 1), Strings.ADD }, tabs.TabPages.Cast<TabPage>().Select(x => x.Text));
+        }
+
         [Fact]
         public void EditedRowsOfAPredefinedAndABankingAnnuitiesTableAreSavedAndShownAgain()
         {
@@ -107,17 +120,11 @@ namespace Zalnodor.Interest.Tests
             }
             Assert.Equal("Ugovorena stopa B", tabs.TabPages[0].Text);
 
-            // A table can be deleted while there is another one: the add tab makes it.
-            ClickTab(tabs, tabs.TabCount - 1);
-            ClickTab(tabs, 0);
-            view.CurrentTabPageView().ButtonChange.PerformClick();
-            AppTestHelper.AnswerModals(view.CurrentTabPageView().ButtonDeleteAll.PerformClick, DialogResult.Yes);
-
+            DeleteTheFirstTableBesideAnAddedOne(view);
             using (var context = new RatesDbContext())
             {
                 Assert.Equal(new[] { string.Format(Strings.MY_RATE_NUMBER, 1) }, context.MyRates.Select(x => x.Name));
             }
-            Assert.Equal(new[] { string.Format(Strings.MY_RATE_NUMBER, 1), Strings.ADD }, tabs.TabPages.Cast<TabPage>().Select(x => x.Text));
             AppTestHelper.AnswerModals(form.Close);
         }
 
@@ -126,14 +133,7 @@ namespace Zalnodor.Interest.Tests
         {
             var form = AppTestHelper.NewMainWindow(out MainViewController controller);
             AppTestHelper.OpenMenu(form, Strings.MAIN_MENU_ITEM_RATES, Strings.MAIN_MENU_ITEM_RATES_MY);
-            var view = (MyRatesView)((MyRatesViewController)controller.ContentViewController).View;
-            var tabs = Tabs(view);
-            ClickTab(tabs, tabs.TabCount - 1);
-            ClickTab(tabs, 0);
-            view.CurrentTabPageView().ButtonChange.PerformClick();
-            AppTestHelper.AnswerModals(view.CurrentTabPageView().ButtonDeleteAll.PerformClick, DialogResult.Yes);
-
-            Assert.Equal(new[] { string.Format(Strings.MY_RATE_NUMBER, 1), Strings.ADD }, tabs.TabPages.Cast<TabPage>().Select(x => x.Text));
+            DeleteTheFirstTableBesideAnAddedOne((MyRatesView)((MyRatesViewController)controller.ContentViewController).View);
             AppTestHelper.AnswerModals(form.Close);
         }
 
@@ -148,8 +148,8 @@ namespace Zalnodor.Interest.Tests
             var view = (RatesView)((RatesViewController)controller.ContentViewController).View;
             var page = view.CurrentTabPageView();
             var grid = page.RateDataGridView;
-            Func<string, Keys, object> press = (method, key) => typeof(RateDataGridView).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(view.CurrentTabPageView().RateDataGridView, new object[] { method == "OnKeyDown" ? (object)new KeyEventArgs(key) : key });
+            Action<string, object> press = (method, argument) => typeof(RateDataGridView).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(view.CurrentTabPageView().RateDataGridView, new[] { argument });
             var messages = AppTestHelper.AnswerModals(() =>
             {
                 press("ProcessDialogKey", Keys.Enter);
@@ -163,7 +163,7 @@ namespace Zalnodor.Interest.Tests
                 Tabs(view).SelectedIndex = view.Model.PredefinedRates.FindIndex(x => x.PredefinedRateType == CalculationRateType.EURIBOR);
                 view.CurrentTabPageView().ButtonManuallyEditRates.PerformClick();
                 view.CurrentTabPageView().ButtonAddRow.PerformClick();
-                press("OnKeyDown", Keys.Tab);
+                press("OnKeyDown", new KeyEventArgs(Keys.Tab));
             });
 
             Assert.DoesNotContain(messages, m => m.Contains(Strings.AMOUNT_WRONG_FORMAT));
